@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BlastBlock : MonoBehaviour
+{
+	public virtual  void Update () 
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LevelSpawn : MonoBehaviour{
+public Vector3 SpawnPos;
+public int OWposX = 25;
+public int OWposY = 25;
+public int OWposZ = 25;
+public void spawnStuff()
+{
+	OWposX = PlayerPrefs.GetInt ("owPosXlevel");
+	OWposY = PlayerPrefs.GetInt ("owPosYlevel");
+	OWposZ = PlayerPrefs.GetInt ("owPosZlevel");
+	SpawnPos = new Vector3(OWposX, OWposY, OWposZ);
+	// A saved x of 0 means no save. A checkpoint exactly at x 0 is never restored.
+	if(OWposX != 0)
+	 transform.position = SpawnPos; //we gotta set this cuz it's a position thing. 
+}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using Boo.Lang.Runtime;
+
+// sound trigger
+
+[Serializable]
+public class baddieSoundTrigger : MonoBehaviour
+{
+	public bool canPlay = true;
+	public bool hasDealy;
+	public float Delay = 1f;
+
+	/// <summary>
+	/// canPlay is cleared only after the Delay wait, so baddies that enter during that wait also
+	/// pass the check. It is restored 2s later.
+	/// </summary>
+	public virtual /*Yield*/ IEnumerator OnTriggerEnter( Collider other)
+	{
+		if (other.gameObject.CompareTag("baddie") && (canPlay))
+		{
+			yield return new WaitForSeconds(Delay);
+			canPlay = false;
+			StartCoroutine_Auto(Playable());
+		}
+	}
+
+	public virtual /*Yield*/ IEnumerator Playable()
+	{
+		yield return new WaitForSeconds(((float)(2)));
+		canPlay = true;
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class triggerCameraFollow : MonoBehaviour
+{
+	public  bool cameraFollow1;
+
+	public  bool cameraFollow2;
+
+	public  bool cameraFollow3;
+
+	public  GameObject target;
+
+	public triggerCameraFollow()
+	{
+		cameraFollow1 = true;
+	}
+
+	/// <summary>
+	/// Every set flag is applied in turn, so when more than one is set, the last followPlatform
+	/// call wins. The object named cam2 must carry cameraWithYoffset.
+	/// </summary>
+	public virtual new void OnTriggerEnter(Collider other)
+	{
+		bool tr = true;
+		if (other.gameObject.CompareTag("Player"))
+		{
+			target = GameObject.Find("cam2");
+			cameraWithYoffset camScript = (cameraWithYoffset) target.GetComponent(typeof(cameraWithYoffset));
+if (cameraFollow1 == tr) {
+				camScript.followPlatform1();
+			}
+
+if (cameraFollow2 == tr) {
+				camScript.followPlatform2();
+			}
+
+if (cameraFollow3 == tr) {
+				camScript.followPlatform3();
+			}
+		}
+	}
+}
