@@ -13,13 +13,10 @@ public class audioToggle : MonoBehaviour
 	public GameObject ghostBars;
 	public bool soundIsOn = true;
 
-	/// <summary>
-	/// soundIsOn is not set from the stored value. After Start finds sound off, the first push
-	/// calls soundOff again.
-	/// </summary>
 	public virtual void Start()
 	{
 		sound = ((int)(PlayerPrefs.GetInt("sound")));
+		soundIsOn = sound != 1;
 		if (sound == 0)
 		{
 			AudioListener.volume = 0.7f;

@@ -34,11 +34,11 @@ public class baddieDirections : MonoBehaviour
 			}
 			if (flyRight)
 			{
-				other.gameObject.SendMessage("dragonRight", SendMessageOptions.DontRequireReceiver);
+				other.gameObject.SendMessage("flyRight", SendMessageOptions.DontRequireReceiver);
 			}
 			if (flyLeft)
 			{
-				other.gameObject.SendMessage("dragonLeft", SendMessageOptions.DontRequireReceiver);
+				other.gameObject.SendMessage("flyLeft", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -48,6 +48,7 @@ public class progressParent : MonoBehaviour
         // Unlike the other reads, this one falls back to the inspector value of stageHigh when no
         // score is saved.
         stageHigh = PlayerPrefs.GetInt(("") + player + "pointscore" + level, stageHigh);
+        ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = ("" + "" + levelName);
         if (totalPaperClips < paperClipsRequired)
         {
             ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = ("" + "Locked \n Requires " + paperClipsRequired + " Paperclips");
@@ -55,7 +56,6 @@ public class progressParent : MonoBehaviour
             button.gameObject.SetActive(false);
             paperClipsArt.gameObject.SetActive(false);
         }
-        ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = ("" + "" + levelName);
         if (totalPaperClips >= paperClipsRequired)
         {
             showClips();

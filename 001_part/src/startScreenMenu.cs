@@ -319,7 +319,7 @@ if (state == 1) {
 	public virtual new void optionsClose()
 	{
 		state = 1;
-		iTweenEvent.GetEvent(fader, "meneOut").Play();
+		iTweenEvent.GetEvent(fader, "menuOut").Play();
 		optionsMenu.SetActive(false);
 		startMenu.SetActive(true);
 	}

@@ -9,6 +9,7 @@ public class crossPromo : MonoBehaviour
     public GameObject setUpHolder;
     public string url = "https://promo.example/crosspromo/game/game.txt";
     public string enabledURL = "https://promo.example/crosspromo/game/game_enabled.txt";
+    public string iurl = "https://promo.example/crosspromo/game/game.png";
     public WWW enabledGUI;
     public Image mainImage;
     public WWW guiwww;
@@ -34,7 +35,6 @@ public class crossPromo : MonoBehaviour
 
     public virtual IEnumerator loadImage()
     {
-        string iurl = "https://promo.example/crosspromo/game/game.png";
         WWW imageURLWWW = new WWW(iurl);
         yield return imageURLWWW;
         // The pop-up shows only if the image loaded, CrossEnabled is set, and the switch text is
