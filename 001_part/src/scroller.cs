@@ -14,7 +14,7 @@ dude = GameObject.Find("dude");
 	public void startMoving(){
 	// DontRequireReceiver keeps a missing handler from logging an error.
 	dude.BroadcastMessage("noOffset", SendMessageOptions.DontRequireReceiver);
-	cam.BroadcastMessage("ForcedScroll", SendMessageOptions.DontRequireReceiver);
+	cam.BroadcastMessage("forcedScroll", SendMessageOptions.DontRequireReceiver);
 	iTweenEvent.GetEvent(gameObject, "move1").Play();
 	
 	}

@@ -184,6 +184,8 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren<Component>().Where(type.IsInstanceOfType).ToArray();
+
         public bool CompareTag(string t) => tag == t;
 
         public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);

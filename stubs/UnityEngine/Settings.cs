@@ -48,7 +48,7 @@ namespace UnityEngine
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position;
+        public Vector2 position, deltaPosition;
         public TouchPhase phase;
     }
 
@@ -204,7 +204,7 @@ namespace UnityEngine
         public static int antiAliasing;
         static int level;
         internal static void Reset() { antiAliasing = 0; level = 0; }
-        public static void SetQualityLevel(int index) => level = index;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
         public static int GetQualityLevel() => level;
     }
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ezButtonsInGame : MonoBehaviour
+{
+	public GameObject pauseMenu;
+
+	public void pauseGame(){
+		Time.timeScale = 0;
+		pauseMenu.SetActive(true);
+	}
+}
