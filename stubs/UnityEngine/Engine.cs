@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (see README.md): the frame loop, coroutines and invokes.
 // The host's part, not engine API: Engine.Step(seconds) runs one frame; Engine.Reset() clears the
-// world and leaves PlayerPrefs alone; Engine.scenes maps a level name to the code that builds it.
+// world and leaves PlayerPrefs alone; Engine.scenes maps a level name to the code that builds it;
+// Engine.Prefab makes an object an asset to instantiate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,18 @@ namespace UnityEngine
             public string method;
             public Action action;
             public float due, repeat;
+        }
+
+        /// <summary>
+        /// Makes an object (built inactive) a prefab, as an asset is: out of the scene and active,
+        /// its scripts not woken; Instantiate brings copies of it into the scene.
+        /// </summary>
+        public static T Prefab<T>(T asset) where T : Object
+        {
+            var o = asset as GameObject ?? ((Component)(Object)asset).gameObject;
+            foreach (var t in o.GetComponentsInChildren<Transform>(true)) objects.Remove(t.gameObject);
+            o.activeSelf = true;
+            return asset;
         }
 
         public static void Reset()
