@@ -180,33 +180,33 @@ public class cameraWithYoffset : MonoBehaviour
 		iTweenEvent.GetEvent (gameObject, "pipeShake").Play ();
 	}
 
-	// The beats hand back to the player after 2.5 s, leaving the smooth damp 1 s to get back
+	// The beats hand back to the player after 2 s, leaving the smooth damp 1.5 s to get back
 	// before the player's 3.5 s wait ends.
 	public IEnumerator beat1 ()
 	{
 		target = beat1Pos.transform;
-		yield return new WaitForSeconds (2.5f);
+		yield return new WaitForSeconds (2);
 		followPlayer ();
 	}
 
 	public IEnumerator beat2 ()
 	{
 		target = beat2Pos.transform;
-		yield return new WaitForSeconds (2.5f);
+		yield return new WaitForSeconds (2);
 		followPlayer ();
 	}
 
 	public IEnumerator beat3 ()
 	{
 		target = beat3Pos.transform;
-		yield return new WaitForSeconds (2.5f);
+		yield return new WaitForSeconds (2);
 		followPlayer ();
 	}
 
 	public IEnumerator beat4 ()
 	{
 		target = beat4Pos.transform;
-		yield return new WaitForSeconds (2.5f);
+		yield return new WaitForSeconds (2);
 		followPlayer ();
 	}
 
@@ -214,7 +214,7 @@ public class cameraWithYoffset : MonoBehaviour
 	public IEnumerator beatSpaceBossCam ()
 	{
 		target = spaceBossPos.transform;
-		yield return new WaitForSeconds (6.5f);
+		yield return new WaitForSeconds (6);
 		followPlayer ();
 	}
 }
