@@ -39,7 +39,7 @@ PlayerPrefs.SetString("player", "player1");
 PlayerPrefs.SetString("gotoLevel", "001");
 
 // The prefab the pickups spawn their poofs from.
-var poof = new GameObject("poof");
+var poof = Engine.Prefab(new GameObject("poof"));
 
 // The floor, its top at y 0.
 Box(Obj("floor", new Vector3(15, -0.5f, 0)), new Vector3(40, 1, 10), false);
