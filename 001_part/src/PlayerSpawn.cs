@@ -23,7 +23,7 @@ Debug.Log("awake");
 }
 
 	public void Start() {
-	currentWorld = PlayerPrefs.GetInt("currentWorld"); 
+	currentWorld = PlayerPrefs.GetInt(""+player+"currentWorld"); 
 	OWposX = PlayerPrefs.GetInt(""+player+"owPosX");
 	Debug.Log("Start");
 	OWposY = PlayerPrefs.GetInt(""+player+"owPosY");
