@@ -184,10 +184,9 @@ public class BossMiniC1 : MonoBehaviour
 		iTweenEvent.GetEvent (self, "shrink").Play ();
 		yield return new WaitForSeconds (1);
 		GameObject poof5 = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);
-		// The rock barrier routine runs on this object, so Destroy below also stops it at once;
-		// the barrier animation would need its own host to finish.
+		// The rock barrier routine runs on the barrier, so it outlives this object.
 		bossRockBlock actionScript = (bossRockBlock)Blocker.GetComponent (typeof(bossRockBlock));	
-		StartCoroutine(actionScript.Action());	
+		actionScript.StartCoroutine(actionScript.Action());	
 		Destroy (gameObject);
 		}
     }

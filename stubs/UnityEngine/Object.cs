@@ -224,7 +224,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && !o.destroyed && o.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(o => o.tag == tag && !o.destroyed && o.activeInHierarchy).ToArray();
 
         internal override void DestroyNow()
@@ -341,13 +340,11 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
         public void Invoke(string method, float time) => Engine.Invoke(this, method, time, -1);
         public void InvokeRepeating(string method, float time, float repeatRate) => Engine.Invoke(this, method, time, repeatRate);
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == method);
-        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.owner == this && i.method == method);
 
         public static void print(object message) => Debug.Log(message);
     }

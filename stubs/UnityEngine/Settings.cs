@@ -15,13 +15,13 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime, unscaledTime;
+        public static float time, deltaTime, unscaledDeltaTime;
         public static float timeScale = 1;
         public static int frameCount;
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = unscaledTime = 0;
+            time = deltaTime = unscaledDeltaTime = 0;
             timeScale = 1;
             frameCount = 0;
         }
@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
         }
