@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static void Set(string name, bool down)
         {
-            if (!held.TryGetValue(name, out var s) || s.held != down) held[name] = (down, Time.frameCount + 1);
+            if (Held(name) != down) held[name] = (down, Time.frameCount + 1);
         }
 
         static bool Held(string name) => held.TryGetValue(name, out var s) && s.held;
