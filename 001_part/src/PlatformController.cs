@@ -421,11 +421,30 @@ public class PlatformController : MonoBehaviour
     {
     }
 
-    public virtual void submarineCostume() { StartCoroutine(powerUp(3)); }
-    public virtual void coptorCostume() { StartCoroutine(powerUp(8)); }
-    public virtual void sled() { StartCoroutine(powerUp(4)); }
-    public virtual void dragonCostume() { StartCoroutine(powerUp(9)); }
-    public virtual void setDragonGame() { guyToFlip = dragBase; }
+    public virtual void submarineCostume()
+    {
+        StartCoroutine(powerUp(3));
+    }
+
+    public virtual void coptorCostume()
+    {
+        StartCoroutine(powerUp(8));
+    }
+
+    public virtual void sled()
+    {
+        StartCoroutine(powerUp(4));
+    }
+
+    public virtual void dragonCostume()
+    {
+        StartCoroutine(powerUp(9));
+    }
+
+    public virtual void setDragonGame()
+    {
+        guyToFlip = dragBase;
+    }
 
     public virtual void nodragonCostume()
     {
