@@ -49,8 +49,6 @@ namespace UnityEngine
             return map[original];
         }
 
-        public static Object Instantiate(Object original) => Instantiate(original, ((original as Component)?.gameObject ?? (GameObject)original).transform.position, Quaternion.identity);
-
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
@@ -313,8 +311,6 @@ namespace UnityEngine
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
             return methods[(type, name)] = found;
         }
-
-        internal bool Has(string method) => Find(GetType(), method) != null;
 
         // Runs an event function or message by name; one that returns IEnumerator runs as a
         // coroutine.
