@@ -184,37 +184,35 @@ public class cameraWithYoffset : MonoBehaviour
 	// before the player's 3.5 s wait ends.
 	public IEnumerator beat1 ()
 	{
-		target = beat1Pos.transform;
-		yield return new WaitForSeconds (2);
-		followPlayer ();
+		return frameFor (beat1Pos, 2);
 	}
 
 	public IEnumerator beat2 ()
 	{
-		target = beat2Pos.transform;
-		yield return new WaitForSeconds (2);
-		followPlayer ();
+		return frameFor (beat2Pos, 2);
 	}
 
 	public IEnumerator beat3 ()
 	{
-		target = beat3Pos.transform;
-		yield return new WaitForSeconds (2);
-		followPlayer ();
+		return frameFor (beat3Pos, 2);
 	}
 
 	public IEnumerator beat4 ()
 	{
-		target = beat4Pos.transform;
-		yield return new WaitForSeconds (2);
-		followPlayer ();
+		return frameFor (beat4Pos, 2);
 	}
 
 	// same for the space boss, inside the player's 7.5 s wait
 	public IEnumerator beatSpaceBossCam ()
 	{
-		target = spaceBossPos.transform;
-		yield return new WaitForSeconds (6);
+		return frameFor (spaceBossPos, 6);
+	}
+
+	// frames the object for that long, then follows the player again
+	private IEnumerator frameFor (GameObject framed, float seconds)
+	{
+		target = framed.transform;
+		yield return new WaitForSeconds (seconds);
 		followPlayer ();
 	}
 }
