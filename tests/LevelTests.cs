@@ -196,14 +196,14 @@ public class LevelTests : LevelScene
     public void PushAndRotatingSwitch()
     {
         var p = Player();
-        p.gameObject.AddComponent<push>().canPush = true;
+        var pusher = p.gameObject.AddComponent<push>();
+        (pusher.canPush, pusher.pushPower) = (true, 3);
         var body = Box(Obj("crate"), new Vector3(1, 4, 1), false).gameObject.AddComponent<Rigidbody>();
-        (body.useGravity, body.transform.position) = (false, new Vector3(1.2f, 3, 0));
+        (body.useGravity, body.transform.position) = (false, new Vector3(1.2f, 2, 0));
         Run(0.1f);
         Input.SetAxisRaw("Horizontal", 1);
-        Input.SetKey(KeyCode.Space, true);
         Run(0.04f);
-        Assert.True(body.velocity.x > 0.5f && body.velocity.y == 0);
+        Assert.Equal(new Vector3(3, 0, 0), body.velocity);
         var wheel = Obj("wheel").AddComponent<Rotater>();
         var lever = Obj("lever").AddComponent<onOff>();
         (lever.on, lever.off, lever.SwitchTarget, lever.onSpeed, lever.offSpeed) = (Obj("on"), Obj("off", active: false), wheel, 90, 30);

@@ -194,17 +194,26 @@ public class OptionsScreenTests : Scene
         });
 
         var ads = Obj("Chartboost").AddComponent<Listener>();
-        var o = Obj("promo", active: false);
-        var promo = o.AddComponent<crossPromo>();
-        (promo.url, promo.enabledURL, promo.iurl) = (root + "game.txt", root + "game_enabled.txt", root + "game.png");
-        promo.setUpHolder = Obj("popUp", active: false);
-        promo.mainImage = Obj("image").AddComponent<Image>();
-        promo.Music = o.AddComponent<AudioSource>();
-        promo.Music.Play();
-        promo.CrossEnabled = promo.supportAds = true;
-        o.SetActive(true);
-        for (var clock = Stopwatch.StartNew(); !promo.setUpHolder.activeSelf && clock.ElapsedMilliseconds < 10000; Thread.Sleep(5))
-            Engine.Step(0.02f);
+        crossPromo Promo(string image, int wait)
+        {
+            var o = Obj("promo", active: false);
+            var promo = o.AddComponent<crossPromo>();
+            (promo.url, promo.enabledURL, promo.iurl) = (root + "game.txt", root + "game_enabled.txt", root + image);
+            promo.setUpHolder = Obj("popUp", active: false);
+            promo.mainImage = Obj("image").AddComponent<Image>();
+            promo.Music = o.AddComponent<AudioSource>();
+            promo.Music.Play();
+            promo.CrossEnabled = promo.supportAds = true;
+            o.SetActive(true);
+            for (var clock = Stopwatch.StartNew(); !promo.setUpHolder.activeSelf && clock.ElapsedMilliseconds < wait; Thread.Sleep(5))
+                Engine.Step(0.02f);
+            return promo;
+        }
+        // An image that isn't served: no pop-up, play and music go on.
+        var missing = Promo("missing.png", 1000);
+        Assert.Equal((false, 1f, true), (missing.setUpHolder.activeSelf, Time.timeScale, missing.Music.isPlaying));
+        var promo = Promo("game.png", 10000);
+        var o = promo.gameObject;
 
         Assert.True(promo.setUpHolder.activeSelf);
         Assert.Equal(0, Time.timeScale);

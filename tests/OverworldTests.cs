@@ -110,14 +110,15 @@ public class OverworldTests : Scene
         var text = Obj("levelName").AddComponent<TextMesh>();
         var open = Door("105", 3, 10);
         var locked = Door("106", 4, 20);
+        // Put back at the locked door: inside its trigger before the first frame.
         var dude = Dude();
+        dude.transform.position = new Vector3(20, 0, 0);
         Engine.Step(0.02f);
         Assert.Equal(("High Score \n900", ""), (open.scoreGUI.text, open.buttonsNeededGUI.text));
         Assert.False(open.goldButton.activeSelf || open.lockedDisable[0].activeSelf || open.lightsAll.activeSelf);
         Assert.Equal(("Locked", "x4"), (locked.scoreGUI.text, locked.buttonsNeededGUI.text));
         Assert.True(locked.goldButton.activeSelf && locked.lockedDisable[0].activeSelf);
 
-        MoveTo(dude, 20);
         Assert.Equal(("Locked: 4 \n Gold Buttons Required!", true, false), (text.text, locked.lights[0].activeSelf, PlayerPrefs.HasKey("gotoLevel")));
         MoveTo(dude, 0);
         MoveTo(dude, 10);

@@ -61,9 +61,9 @@ namespace UnityEngine
         public static void Step(float seconds)
         {
             Time.Advance(seconds);
-            Physics.Simulate();
             foreach (var m in Behaviours().Where(b => !b.started).ToList())
                 if (!m.destroyed && m.isActiveAndEnabled && !m.started) { m.started = true; m.Call("Start", null); }
+            Physics.Simulate();
             foreach (var m in Behaviours().ToList())
                 if (!m.destroyed && m.isActiveAndEnabled && m.started) m.Call("Update", null);
             foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())

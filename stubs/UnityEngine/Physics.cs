@@ -83,7 +83,7 @@ namespace UnityEngine
         {
             Vector3 start = transform.position;
             collisionFlags = CollisionFlags.None;
-            var hits = new List<Collider>();
+            var hits = new Dictionary<Collider, Vector3>();
             for (int axis = 0; axis < 3; axis++)
             {
                 float step = axis == 0 ? motion.x : axis == 1 ? motion.y : motion.z;
@@ -100,13 +100,14 @@ namespace UnityEngine
                     Set(ref p, axis, Get(p, axis) + back);
                     transform.position = p;
                     collisionFlags |= axis == 1 ? (step < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
-                    if (!hits.Contains(o)) hits.Add(o);
+                    // The direction of the pass that met the collider: across for a side hit, up or down for the y pass.
+                    if (!hits.ContainsKey(o)) hits[o] = axis == 1 ? (step < 0 ? Vector3.down : Vector3.up) : new Vector3(motion.x, 0, motion.z).normalized;
                 }
             }
             isGrounded = (collisionFlags & CollisionFlags.Below) != 0;
             velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
-            foreach (var o in hits)
-                gameObject.Deliver("OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = o, moveDirection = motion.normalized });
+            foreach (var h in hits)
+                gameObject.Deliver("OnControllerColliderHit", new ControllerColliderHit { controller = this, collider = h.Key, moveDirection = h.Value });
             return collisionFlags;
         }
 

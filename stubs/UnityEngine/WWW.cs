@@ -18,7 +18,8 @@ namespace UnityEngine
         }
 
         public bool isDone => request.IsCompleted;
-        public byte[] bytes => request.Wait(TimeSpan.FromSeconds(30)) && request.IsCompletedSuccessfully ? request.Result : null;
+        // Null when the request failed (a 404, no server); error then tells why.
+        public byte[] bytes => request.ContinueWith(t => { }).Wait(TimeSpan.FromSeconds(30)) && request.IsCompletedSuccessfully ? request.Result : null;
         public string error => isDone && request.IsFaulted ? request.Exception.InnerException.Message : null;
         public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
 
