@@ -174,7 +174,12 @@ public class PlayerTests : Scene
         Assert.Equal((-10f, 5), (Physics.gravity.y, cam.heightOffset));
         p.StartCoroutine(p.powerUp(2));
         Assert.False(p.spaceGuy.activeSelf);
-        Run(1);
+        Run(2);
+        // Landed from the exit hop, a jump rises as high as a plain one.
+        Input.SetKey(KeyCode.Space, true);
+        Run(0.5f);
+        Input.SetKey(KeyCode.Space, false);
+        Assert.InRange(p.transform.position.y, 3, 4);
         p.StartCoroutine(p.powerUp(2));
         Assert.True(p.spaceGuy.activeSelf && p.shootButton.activeSelf && !p.mainChar.activeSelf);
         Assert.Same(p.GPBGspace, texture.mainTexture);
@@ -395,9 +400,9 @@ public class PlayerTests : Scene
         Assert.Same(cam.beat1Pos.transform, cam.target);
         Run(2.1f);
         Assert.Same(p.transform, cam.target);
-        Assert.True(p.noMoving && letterbox.enabled);
+        Assert.True(p.noMoving && letterbox.enabled && !p.hudLeft.activeSelf);
         Run(1.5f);
-        Assert.False(p.noMoving || letterbox.enabled);
+        Assert.False(p.noMoving || letterbox.enabled || !p.hudLeft.activeSelf);
         p.SendMessage("beatSpaceBoss");
         Assert.True(p.scoring.inCin && p.noMoving);
         Assert.Same(cam.spaceBossPos.transform, cam.target);

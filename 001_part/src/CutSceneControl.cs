@@ -21,9 +21,9 @@ public class CutSceneControl : MonoBehaviour
 		// missing, and the next lines would then throw.
 		letterbox = GameObject.Find ("bg3");
 		
-		// textHelp1 and textHelp2 presumably sit under allText. They are turned back on one at a
-		// time, and line 333 hides them together.
-		allText.gameObject.SetActiveRecursively (false);
+		// textHelp1 and textHelp2 sit under allText, which stays active: only its texts are hidden
+		// here. They are turned back on one at a time, and allText hides them together after 2 s.
+		foreach (Transform text in allText.transform) text.gameObject.SetActiveRecursively (false);
 		
 		mainPlayer = GameObject.Find ("dude");
 		hud = GameObject.Find ("hudForExport");

@@ -475,6 +475,7 @@ public class PlatformController : MonoBehaviour
             // The jump pad is applied before runnerStyle is cleared so that leaving a runner form
             // still gives a hop.
             if (runnerStyle) makeJump();
+            jumpSpeed = setjumpSpeed;
             runnerStyle = false;
 
             iTweenEvent.GetEvent(mainChar, "pop").Play();
@@ -1053,6 +1054,7 @@ public class PlatformController : MonoBehaviour
         yield return new WaitForSeconds(3.5f);
         letterbox.GetComponent<Renderer>().enabled = false;
         canMove();
+        hudLeft.gameObject.SetActiveRecursively(true);
     }
 
     public virtual IEnumerator cutscenebeat2()
@@ -1069,6 +1071,7 @@ public class PlatformController : MonoBehaviour
         yield return new WaitForSeconds(3.5f);
         letterbox.GetComponent<Renderer>().enabled = false;
         canMove();
+        hudLeft.gameObject.SetActiveRecursively(true);
     }
 
     public virtual IEnumerator cutscenebeat3()
@@ -1085,6 +1088,7 @@ public class PlatformController : MonoBehaviour
         yield return new WaitForSeconds(3.5f);
         letterbox.GetComponent<Renderer>().enabled = false;
         canMove();
+        hudLeft.gameObject.SetActiveRecursively(true);
     }
 
     public virtual IEnumerator cutscenebeat4()
@@ -1101,6 +1105,7 @@ public class PlatformController : MonoBehaviour
         yield return new WaitForSeconds(3.5f);
         letterbox.GetComponent<Renderer>().enabled = false;
         canMove();
+        hudLeft.gameObject.SetActiveRecursively(true);
     }
 
     public virtual void cutsceneMain()

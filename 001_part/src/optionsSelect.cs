@@ -45,7 +45,7 @@ using UnityEngine;using System.Collections;using InControl;[System.Serializable]
  "")+setX)+"x")+setY);}}public virtual
  void OnEnable(){fullS=(PlayerPrefs.GetInt("fullS"));depth=(PlayerPrefs.GetInt(
  "depth"));shadows=(PlayerPrefs.GetInt("shadows"));AA=(PlayerPrefs.GetInt(
- "AA"));changeRes=(PlayerPrefs.GetInt("changeRes"));if(changeRes==
+ "AA"));changeRes=(PlayerPrefs.GetInt("changeRes"));setX=(PlayerPrefs.GetInt("setX"));setY=(PlayerPrefs.GetInt("setY"));if(changeRes==
  0){resolution.text=(
  "Normal");}if(changeRes==
  1){resolution.text=(
