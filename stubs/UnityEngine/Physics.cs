@@ -86,7 +86,7 @@ namespace UnityEngine
             var hits = new Dictionary<Collider, Vector3>();
             for (int axis = 0; axis < 3; axis++)
             {
-                float step = axis == 0 ? motion.x : axis == 1 ? motion.y : motion.z;
+                float step = Get(motion, axis);
                 if (step == 0) continue;
                 Vector3 p = transform.position;
                 Set(ref p, axis, Get(p, axis) + step);
@@ -111,7 +111,7 @@ namespace UnityEngine
             return collisionFlags;
         }
 
-        static float Get(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
+        internal static float Get(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
         static void Set(ref Vector3 v, int axis, float f) { if (axis == 0) v.x = f; else if (axis == 1) v.y = f; else v.z = f; }
     }
 
@@ -191,10 +191,8 @@ namespace UnityEngine
                 bool miss = false;
                 for (int axis = 0; axis < 3 && !miss; axis++)
                 {
-                    float o = axis == 0 ? ray.origin.x : axis == 1 ? ray.origin.y : ray.origin.z;
-                    float d = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
-                    float lo = axis == 0 ? min.x : axis == 1 ? min.y : min.z;
-                    float hi = axis == 0 ? max.x : axis == 1 ? max.y : max.z;
+                    float o = CharacterController.Get(ray.origin, axis), d = CharacterController.Get(ray.direction, axis);
+                    float lo = CharacterController.Get(min, axis), hi = CharacterController.Get(max, axis);
                     if (Math.Abs(d) < 1e-6f) { miss = o < lo || o > hi; continue; }
                     float t1 = (lo - o) / d, t2 = (hi - o) / d;
                     near = Math.Max(near, Math.Min(t1, t2));
