@@ -70,9 +70,12 @@ public class OverworldTests : Scene
         Assert.Equal((1, 2), (Shown(), down.playCount));
 
         o.SendMessage("StateDown");
-        Assert.Equal(5, Shown());
+        Assert.Equal(6, Shown());
         o.SendMessage("StateUp");
         Assert.Equal(1, Shown());
+        o.SendMessage("remoteSet", 5);
+        o.SendMessage("StateUp");
+        Assert.Equal(6, Shown());
         o.SendMessage("remoteSet", 7);
         Assert.Equal(7, Shown());
         o.SendMessage("resumeGame");

@@ -53,6 +53,7 @@ public class PlayerTests : Scene
         Input.SetAxisRaw("Horizontal", 1);
         Run(1);
         Assert.Equal(8, at.position.x, 2);
+        Assert.Equal(0, p.facing);
         Input.SetKey(KeyCode.LeftShift, true);
         Run(1);
         Assert.Equal(22, at.position.x, 2);
@@ -423,6 +424,7 @@ public class PlayerTests : Scene
             b.switchArt = Obj("switch");
             b.exPlacement = Obj("charge");
             b.explosives = Prefab("blast");
+            b.explosives.tag = "blast";
             b.tntArt = Art("tnt");
         });
         Tween(boom.switchArt, "pop");
@@ -431,13 +433,19 @@ public class PlayerTests : Scene
         Assert.Equal(1, Played(boom.switchArt, "pop"));
         Run(0.6f);
         Assert.True(p.noMoving && !boom.cinematic);
+        p.transform.position = new Vector3(14, 1, 0);
+        Run(0.02f);
+        p.transform.position = boom.transform.position;
+        Run(0.02f);
+        Assert.Equal(1, Played(boom.switchArt, "pop"));
         Assert.Same(p.cameraScript.bossPos.transform, p.cameraScript.target);
         Run(2);
         Near(new Vector3(12, 3, 0), GameObject.Find("blast(Clone)").transform.position);
+        Run(2.5f);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("blast").Length);
         Assert.True(boom.tntArt == null);
-        Run(2);
         Assert.False(p.noMoving);
-        Run(2.7f);
+        Run(2.2f);
         Assert.True(boom == null);
     }
 

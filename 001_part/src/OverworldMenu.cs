@@ -61,13 +61,11 @@ if(paused == true){
 upButton.SendMessage("press", SendMessageOptions.DontRequireReceiver);
 if(canPress == true){
 uiUp.GetComponent<AudioSource>().Play ();
-  // This wraps within 1 to maxWorlds-1. With maxWorlds 6, stepping up from 5 gives 1, so world 6
-  // is never reached by stepping.
+  // This wraps within 1 to maxWorlds: stepping up from maxWorlds gives 1.
   if (WorldState < maxWorlds ) {
   WorldState ++;
   }
-  
-  if (WorldState == maxWorlds ) {
+  else if (WorldState == maxWorlds ) {
   WorldState = 1;
   }
   setMenu ();
@@ -80,12 +78,12 @@ if(paused == true){
 downButton.SendMessage("press", SendMessageOptions.DontRequireReceiver);
 if(canPress == true){
 uiDown.GetComponent<AudioSource>().Play ();
-    // Stepping down from 1 gives 0, which becomes maxWorlds-1 (5).
+    // Stepping down from 1 gives 0, which becomes maxWorlds (6).
     if (WorldState > 0 ) {
      WorldState --;
     }
     if (WorldState == 0 ) {
-        WorldState = maxWorlds-1;
+        WorldState = maxWorlds;
     }
     setMenu ();
     resetPress();

@@ -721,9 +721,8 @@ public class PlatformController : MonoBehaviour
             if (character.isGrounded) velocity = Vector3.zero;
         }
 
-        // The check for facing right reads the stored velocity, while the check for facing left
-        // reads the controller's actual velocity.
-        if (velocity.x > 0.2f) facing = 0;
+        // Both checks read the controller's actual velocity.
+        if (character.velocity.x > 0.2f) facing = 0;
         if (character.velocity.x < -0.2f) facing = 1;
     }
 

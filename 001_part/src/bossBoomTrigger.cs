@@ -31,6 +31,8 @@ public class bossBoomTrigger : MonoBehaviour
 		
 		if(other.gameObject.CompareTag ("Player"))
 		{
+			// The charge blows once: a second entry before this trigger is removed does nothing.
+			GetComponent<Collider>().enabled = false;
 			if (cinematic == false)
 			{
 			iTweenEvent.GetEvent (switchArt, "pop").Play ();
