@@ -120,7 +120,7 @@ public class BossMiniC1 : MonoBehaviour
     }
         /// <summary>
         /// Coroutine run when the boss is hit. canBeDamaged blocks new hits during the roughly 10.3
-        /// second airborne sequence, so a hit landing then deals no damage.
+        /// second airborne sequence and the death sequence, so a hit landing then deals no damage.
         /// </summary>
         public IEnumerator snowball(int damage) 
 	{	
@@ -163,7 +163,8 @@ public class BossMiniC1 : MonoBehaviour
 		}		
 		// Reached straight after the damage step when health is 0 or less; shot = true also stops
 		// all movement in Update.
-		if (health < 1) {	
+		if (canBeDamaged && health < 1) {	
+		canBeDamaged = false;
 		shot = true;
 		// The trigger is removed first so the player cannot be hurt by a dying boss during the 3.5
 		// s explosion.

@@ -12,8 +12,8 @@ public void spawnStuff()
 	OWposY = PlayerPrefs.GetInt ("owPosYlevel");
 	OWposZ = PlayerPrefs.GetInt ("owPosZlevel");
 	SpawnPos = new Vector3(OWposX, OWposY, OWposZ);
-	// A saved x of 0 means no save. A checkpoint exactly at x 0 is never restored.
-	if(OWposX != 0)
+	// checkPointSave is 1 once a checkpoint has saved the point.
+	if(PlayerPrefs.GetInt ("checkPointSave") == 1)
 	 transform.position = SpawnPos; //we gotta set this cuz it's a position thing. 
 }
 }

@@ -35,6 +35,8 @@ closeButton.gameObject.SetActiveRecursively (false);
 }
 public void OnTriggerEnter(Collider other) {
 if(other.gameObject.CompareTag("Player")) {
+// A deactivate still pending from a quick exit would remove the new helper.
+StopAllCoroutines();
 StartCoroutine(activate());
     }
 }

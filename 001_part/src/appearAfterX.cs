@@ -92,7 +92,7 @@ public class appearAfterX : MonoBehaviour
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{
-			canDo = true;
+			canDo = false;
 		}
 	}
 }

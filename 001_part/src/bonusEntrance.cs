@@ -132,27 +132,25 @@ public class bonusEntrance : MonoBehaviour {
 	}
 
 	public void OnTriggerExit(Collider other){
-		foreach(GameObject items in lights ){
-			items.SetActive(false);
-		}
+		if(other.gameObject.CompareTag ("Player")){
+			foreach(GameObject items in lights ){
+				items.SetActive(false);
+			}
 		
-		levelText  = GameObject.Find("levelName");
+			levelText  = GameObject.Find("levelName");
 	
-		iTweenEvent.GetEvent (UiTitleBar, "moveOff").Play ();
+			iTweenEvent.GetEvent (UiTitleBar, "moveOff").Play ();
 		
 		
-		// Leaving the trigger disarms loading, so pressing Y elsewhere only resets the overworld
-		// flag and does nothing else.
-		canLoad = false;
+			// Leaving the trigger disarms loading, so pressing Y elsewhere only resets the overworld
+			// flag and does nothing else.
+			canLoad = false;
 		
-		enterButton.SetActive(false);
-		levelText.GetComponent<TextMesh>().text = "";
+			enterButton.SetActive(false);
+			levelText.GetComponent<TextMesh>().text = "";
 		
-		// Any collider leaving the trigger runs this whole block, not only the player.
-		PlayerPrefs.SetInt("overworld", 1);
-		
-
-		
+			PlayerPrefs.SetInt("overworld", 1);
+		}
 	}
 	
 	public void loadGameLevel(){

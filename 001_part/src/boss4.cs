@@ -243,11 +243,10 @@ public IEnumerator shootOrbIntro() {
      StartCoroutine(bossDeath());
     }
     
-   }
-    
-  // This also runs when the hit was ignored, so overlapping calls can re-enable hits early.
+  // Only a hit that counts re-enables hits, one second later.
   yield return new WaitForSeconds (1);
   canHit = true;
+   }
  
  }
  
@@ -302,6 +301,7 @@ public IEnumerator shootOrbIntro() {
  /// </summary>
  public IEnumerator bossDeath() {
    cancel();
+   CancelInvoke("attackSwing");
    // Find only succeeds while the bar is active. If it is already inactive, this returns null and
    // the next line throws.
    GameObject healthThing = GameObject.Find("bossHealth");

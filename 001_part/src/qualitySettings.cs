@@ -35,6 +35,10 @@ public class qualitySettings : MonoBehaviour
         // Missing keys read as 0, so setX and setY can replace the constructor's 500 with 0.
         setX = PlayerPrefs.GetInt("setX");
         setY = PlayerPrefs.GetInt("setY");
+        if (fullS == 0)
+            fullSOn();
+        if (fullS == 1)
+            fullSOff();
         if (depth == 1)
             dofOn();
         if (depth == 0)

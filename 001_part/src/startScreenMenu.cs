@@ -332,12 +332,13 @@ if (state == 1) {
 	public virtual new IEnumerator toStartMenu()
 	{
 		// State changes at once, while the save selector is hidden only after the one second
-		// camera move.
+		// camera move, unless the save menu was opened again meanwhile.
 		state = 1;
 		iTweenEvent.GetEvent(camHolder, "toStart").Play();
 		startMenu.SetActive(true);
 		yield return new WaitForSeconds((float)1);
-		selector.SetActive(false);
+		if (state != 2)
+			selector.SetActive(false);
 	}
 
 	public virtual new void toSaveMenu()

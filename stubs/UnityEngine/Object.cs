@@ -336,6 +336,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
         public void Invoke(string method, float time) => Engine.Invoke(this, method, time, -1);
         public void InvokeRepeating(string method, float time, float repeatRate) => Engine.Invoke(this, method, time, repeatRate);
