@@ -37,9 +37,11 @@ public class crossPromo : MonoBehaviour
     {
         WWW imageURLWWW = new WWW(iurl);
         yield return imageURLWWW;
+        // Each read of texture makes a new one, so it is read once.
+        Texture2D image = imageURLWWW.texture;
         // The pop-up shows only if the image loaded, CrossEnabled is set, and the switch text is
         // exactly "true".
-        if (imageURLWWW.texture != null & CrossEnabled & enabledGUI.text == "true")
+        if (image != null & CrossEnabled & enabledGUI.text == "true")
         {
             // Zero time scale pauses play until close or OpenURL sets it back to 1.
             Time.timeScale = 0;
@@ -47,7 +49,7 @@ public class crossPromo : MonoBehaviour
             setUpHolder.SetActive(true);
             Sprite sprite = new Sprite();
             // The rect is fixed at 800 by 600, so the banner must be at least that size.
-            sprite = Sprite.Create(imageURLWWW.texture, new Rect(0, 0, 800, 600), Vector2.zero);
+            sprite = Sprite.Create(image, new Rect(0, 0, 800, 600), Vector2.zero);
             mainImage.sprite = sprite;
         }
     }
