@@ -128,11 +128,11 @@ public class Boss1 : MonoBehaviour
 				bhealtha.gameObject.SetActiveRecursively(false);
 				StartCoroutine(bossDeath());
 			}
+			// Only a hit that counts re-enables hits, a second later.
+			yield return new WaitForSeconds(1);
+			canHit = true;
+			mutoidAnim.CrossFade("idle");
 		}
-		// Runs whether or not the hit counted; every call re-enables hits a second later.
-		yield return new WaitForSeconds(1);
-		canHit = true;
-		mutoidAnim.CrossFade("idle");
 	}
 	
 	public virtual   IEnumerator  bossDeath (){

@@ -188,10 +188,10 @@ public class boss2 : MonoBehaviour {
 				//Has to go after the health element because it calls destroyall, which would destroy the health.
 				StartCoroutine(bossDeath());
 			}
+			
+			yield return new WaitForSeconds(1);
+			canHit = true;
 		}
-		
-		yield return new WaitForSeconds(1);
-		canHit = true;
 	}
 	
 
