@@ -13,7 +13,7 @@ public partial class spaceBossTriggers : MonoBehaviour
 
 	public  spaceBoss bossScript;
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 	}
 
@@ -21,7 +21,7 @@ public partial class spaceBossTriggers : MonoBehaviour
 	/// Each flag acts on its own, so one trigger volume can both turn the mini boss and refill its
 	/// health when several flags are set.
 	/// </summary>
-	public virtual new void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.CompareTag("miniBoss"))
 		{

@@ -106,7 +106,7 @@ public partial class startScreenMenu : MonoBehaviour
 	/// Menu state stays 0 for the first 3.5 seconds, so Submit and Cancel do nothing until the
 	/// intro has played.
 	/// </summary>
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		// A value of 1 or more marks ads as removed; newStart only shows an ad when it is below 1.
 		adsRemoved = PlayerPrefs.GetInt("rMvDsWnD");
@@ -125,12 +125,12 @@ public partial class startScreenMenu : MonoBehaviour
 		yield return new WaitForSeconds(0.05f);
 	}
 
-	public virtual new void reset()
+	public virtual void reset()
 	{
 		getPlayerTotals();
 	}
 
-	public virtual new void getPlayerTotals()
+	public virtual void getPlayerTotals()
 	{
 		// Key names are built as "player1" + suffix, so they must match the keys the game writes
 		// for each save slot.
@@ -163,21 +163,21 @@ public partial class startScreenMenu : MonoBehaviour
 		p3XPercentGUI.text = p3Percent.ToString("F0") + "%";
 	}
 
-	public virtual new void player1()
+	public virtual void player1()
 	{
 		PlayerPrefs.SetString("player", "player1");
 		PlayerPrefs.SetInt("devmode", 0);
 		StartCoroutine(newStart());
 	}
 
-	public virtual new void player2()
+	public virtual void player2()
 	{
 		PlayerPrefs.SetString("player", "player2");
 		PlayerPrefs.SetInt("devmode", 0);
 		StartCoroutine(newStart());
 	}
 
-	public virtual new void player3()
+	public virtual void player3()
 	{
 		PlayerPrefs.SetString("player", "player3");
 		// Slot three starts with devmode set to 1, while slots one and two clear it.
@@ -189,7 +189,7 @@ public partial class startScreenMenu : MonoBehaviour
 	/// Progress keys are written before the 0.5 second wait so they are in place when the levelLoad
 	/// scene reads them.
 	/// </summary>
-	public virtual new IEnumerator newStart()
+	public virtual IEnumerator newStart()
 	{
 		iTweenEvent.GetEvent(music, "fade").Play();
 		if (adObject && adsRemoved < 1)
@@ -209,7 +209,7 @@ public partial class startScreenMenu : MonoBehaviour
 	/// Menu states are 1 start, 2 save slots, 3 pick slot to delete, 4 confirm delete, 20 options,
 	/// 30 quit prompt.
 	/// </summary>
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (Input.GetButtonDown("Submit") || InputManager.ActiveDevice.Action1.WasPressed || Input.GetKeyDown(KeyCode.JoystickButton0))
 		{
@@ -294,7 +294,7 @@ if (state == 1) {
 		}
 	}
 
-	public virtual new void options()
+	public virtual void options()
 	{
 		state = 20;
 		iTweenEvent.GetEvent(fader, "menuHalfFade").Play();
@@ -302,21 +302,21 @@ if (state == 1) {
 		optionsMenu.SetActive(true);
 	}
 
-	public virtual new void exitGame()
+	public virtual void exitGame()
 	{
 		state = 30;
 		exitMenu.SetActive(true);
 		startMenu.SetActive(false);
 	}
 
-	public virtual new void closeExitGame()
+	public virtual void closeExitGame()
 	{
 		state = 1;
 		exitMenu.SetActive(false);
 		startMenu.SetActive(true);
 	}
 
-	public virtual new void optionsClose()
+	public virtual void optionsClose()
 	{
 		state = 1;
 		iTweenEvent.GetEvent(fader, "menuOut").Play();
@@ -324,12 +324,12 @@ if (state == 1) {
 		startMenu.SetActive(true);
 	}
 
-	public virtual new void buttonStart()
+	public virtual void buttonStart()
 	{
 		StartCoroutine(toStartMenu());
 	}
 
-	public virtual new IEnumerator toStartMenu()
+	public virtual IEnumerator toStartMenu()
 	{
 		// State changes at once, while the save selector is hidden only after the one second
 		// camera move, unless the save menu was opened again meanwhile.
@@ -341,7 +341,7 @@ if (state == 1) {
 			selector.SetActive(false);
 	}
 
-	public virtual new void toSaveMenu()
+	public virtual void toSaveMenu()
 	{
 		state = 2;
 		iTweenEvent.GetEvent(camHolder, "startSaveMenu").Play();
@@ -351,7 +351,7 @@ if (state == 1) {
 		selector3.SetActive(false);
 	}
 
-	public virtual new void toDeleteMenu()
+	public virtual void toDeleteMenu()
 	{
 		state = 3;
 		selector.SetActive(false);
@@ -362,7 +362,7 @@ if (state == 1) {
 	/// <summary>
 	/// Only one of the three selectors is active at a time, so just one selection list takes input.
 	/// </summary>
-	public virtual new void setDelete()
+	public virtual void setDelete()
 	{
 		state = 4;
 		selector.SetActive(false);
@@ -370,28 +370,28 @@ if (state == 1) {
 		selector3.SetActive(true);
 	}
 
-	public virtual new void delete1()
+	public virtual void delete1()
 	{
 		deleteScript.player = "player1";
 		deleteText.text = "Delete File 1";
 		setDelete();
 	}
 
-	public virtual new void delete2()
+	public virtual void delete2()
 	{
 		deleteScript.player = "player2";
 		deleteText.text = "Delete File 2";
 		setDelete();
 	}
 
-	public virtual new void delete3()
+	public virtual void delete3()
 	{
 		deleteScript.player = "player3";
 		deleteText.text = "Delete File 3";
 		setDelete();
 	}
 
-	public virtual new void buttonDelete()
+	public virtual void buttonDelete()
 	{
 		StartCoroutine(DELETE());
 	}
@@ -400,7 +400,7 @@ if (state == 1) {
 	/// Deletion runs in the background, and the totals are only read again after 1.3 seconds, once
 	/// the save menu is back.
 	/// </summary>
-	public virtual new IEnumerator DELETE()
+	public virtual IEnumerator DELETE()
 	{
 		StartCoroutine(deleteScript.deletePlayer());
 		deleteObject.SetActive(true);
@@ -411,13 +411,13 @@ if (state == 1) {
 		reset();
 	}
 
-	public virtual new void quitGame()
+	public virtual void quitGame()
 	{
 		Debug.Log("Game will quit now");
 		Application.Quit();
 	}
 
-	public virtual new void showScores()
+	public virtual void showScores()
 	{
 	}
 }

@@ -54,7 +54,7 @@ public partial class startScreenSelect : MonoBehaviour
 	/// move runs now and again after 0.3 seconds, so the cursor lands on its target even if that
 	/// object moves after being enabled.
 	/// </summary>
-	public virtual new void OnEnable()
+	public virtual void OnEnable()
 	{
 		uiUp = GameObject.Find("uiUp");
 		uiDown = GameObject.Find("uiDown");
@@ -63,11 +63,11 @@ public partial class startScreenSelect : MonoBehaviour
 		move();
 	}
 
-	public virtual new void OnDisable()
+	public virtual void OnDisable()
 	{
 	}
 
-	public virtual new IEnumerator callMove()
+	public virtual IEnumerator callMove()
 	{
 		yield return new WaitForSeconds(0.3f);
 		move();
@@ -77,7 +77,7 @@ public partial class startScreenSelect : MonoBehaviour
 	/// Up raises the index and down lowers it; it stays within 0 to Length minus 1, and method must
 	/// be at least as long as selectedObject.
 	/// </summary>
-	public virtual new void moveUp()
+	public virtual void moveUp()
 	{
 if (state < selectedObject.Length - 1) {
 			state ++;
@@ -87,7 +87,7 @@ if (state < selectedObject.Length - 1) {
 
 	}
 
-	public virtual new void moveDown()
+	public virtual void moveDown()
 	{
 if (state > 0) {
 			state --;
@@ -97,14 +97,14 @@ if (state > 0) {
 
 	}
 
-	public virtual new void move()
+	public virtual void move()
 	{
 		Selected = selectedObject[state];
 		methodToCall = method[state];
 		transform.position = selectedObject[state].transform.position;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		float vertical = InputManager.ActiveDevice.LeftStickY;
 		// A stick step fires once per push past 0.7 and rearms only when the axis returns to
@@ -160,7 +160,7 @@ if (state > 0) {
 	/// The method name is broadcast to every child of objectWithScript, and none of them needs to
 	/// handle it.
 	/// </summary>
-	public virtual new void callMethod()
+	public virtual void callMethod()
 	{
 		if (state > -1)
 		{
@@ -169,7 +169,7 @@ if (state > 0) {
 		}
 	}
 
-	public virtual new void camControls()
+	public virtual void camControls()
 	{
 		control2.BroadcastMessage("" + methodToCall, SendMessageOptions.DontRequireReceiver);
 	}

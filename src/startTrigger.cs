@@ -8,7 +8,7 @@ public partial class startTrigger : MonoBehaviour
 	/// Only objects tagged Player are told to run levelSpawn; it is no error if they have no
 	/// handler.
 	/// </summary>
-	public virtual new void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{

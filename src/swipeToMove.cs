@@ -13,7 +13,7 @@ public partial class swipeToMove : MonoBehaviour
 	/// <summary>
 	/// Reads the first touch's movement each frame, but the value is not used.
 	/// </summary>
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (Input.touchCount > 0)
 		{

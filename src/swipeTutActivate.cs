@@ -18,7 +18,7 @@ public partial class swipeTutActivate : MonoBehaviour
 	/// <summary>
 	/// Both tutorials are hidden at load and are only shown through openTut or the trigger.
 	/// </summary>
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		tut1.SetActiveRecursively(false);
 		swipeTut.SetActiveRecursively(false);
@@ -28,7 +28,7 @@ public partial class swipeTutActivate : MonoBehaviour
 	/// The action button is looked up by name on every entry, so it must be in the scene with that
 	/// exact name.
 	/// </summary>
-	public virtual new void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{
@@ -39,7 +39,7 @@ currentTutParent.gameObject.active = true;
 		}
 	}
 
-	public virtual new void OnTriggerExit(Collider other)
+	public virtual void OnTriggerExit(Collider other)
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{
@@ -52,7 +52,7 @@ currentTutParent.gameObject.active = false;
 	/// <summary>
 	/// The time scale is set to 0 here, and this method never sets it back.
 	/// </summary>
-	public virtual new void openTut()
+	public virtual void openTut()
 	{
 		currentTutParent = GameObject.Find("currentTutParent");
 		currentTutParent.SetActiveRecursively(true);

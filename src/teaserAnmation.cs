@@ -12,7 +12,7 @@ public partial class teaserAnmation : MonoBehaviour
 	/// The idle and attack clips are on separate layers, so blending attack after 4 seconds shows
 	/// it over the idle loop.
 	/// </summary>
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		miniBossAnim["idle"].wrapMode = WrapMode.Loop;
 		mutoidAnim["idle"].wrapMode = WrapMode.Loop;

@@ -27,7 +27,7 @@ public partial class titleScript : MonoBehaviour
 	/// when nothing is saved, forces 1920x1200 fullscreen. A negative setX leaves the resolution
 	/// unchanged.
 	/// </summary>
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		Debug.Log("Somethign is being called from titleScript js");
         setX = PlayerPrefs.GetInt("setX");
@@ -57,7 +57,7 @@ if (fullS == 1) {
 	/// <summary>
 	/// Pressing again during the one second fade starts another startGame coroutine.
 	/// </summary>
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (InputManager.ActiveDevice.Action1.WasPressed)
 		{
@@ -70,7 +70,7 @@ if (fullS == 1) {
 		}
 	}
 
-	public virtual new IEnumerator startGame()
+	public virtual IEnumerator startGame()
 	{
 		iTweenEvent.GetEvent(titleLogo, "fade").Play();
 		loading.SetActive(true);

@@ -22,7 +22,7 @@ public partial class titleSequence : MonoBehaviour
 	/// The timeline runs in order: walk in 2s, idle 5s, smile 6s, fly up 8.6s, wiggle 11.6s, land
 	/// 13.6s, wink about 16.2s.
 	/// </summary>
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		animationTarget["jump"].wrapMode = WrapMode.Once;
 		animationTarget["jumpLand"].wrapMode = WrapMode.Once;
@@ -69,7 +69,7 @@ public partial class titleSequence : MonoBehaviour
 		wink.SetActive(false);
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 	}
 }

@@ -15,7 +15,7 @@ public partial class trainaniation : MonoBehaviour
 	/// <summary>
 	/// Speedage scales playback speed, where 1 is normal speed; it is applied only once, at Start.
 	/// </summary>
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		trainAnim["TrainBackground"].wrapMode = WrapMode.Loop;
 		trainAnim["TrainBackground"].speed = Speedage;

@@ -20,7 +20,7 @@ public partial class triggerCameraFollow : MonoBehaviour
 	/// Every set flag is applied in turn, so when more than one is set, the last followPlatform
 	/// call wins. The object named cam2 must carry cameraWithYoffset.
 	/// </summary>
-	public virtual new void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		bool tr = true;
 		if (other.gameObject.CompareTag("Player"))
