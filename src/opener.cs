@@ -1,4 +1,12 @@
-using UnityEngine;using System.Collections;[System.Serializable]
- public class opener:MonoBehaviour{public virtual
- IEnumerator Start(){yield return new WaitForSeconds(0.2f);Application.LoadLevel(
- "titleLogos");}}
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class opener : MonoBehaviour
+{
+	public virtual IEnumerator Start()
+	{
+		yield return new WaitForSeconds(0.2f);
+		Application.LoadLevel("titleLogos");
+	}
+}
