@@ -61,7 +61,7 @@ public class bonusEntrance : MonoBehaviour {
 	}
 	
 	public void loadCrap(){		
-		buttonTotal  = PlayerPrefs.GetInt(""+player + "buttonTotal");
+		buttonTotal  = PlayerPrefs.GetInt(player + "buttonTotal");
 		
 		level = gotoLevel;
 			
@@ -80,7 +80,7 @@ public class bonusEntrance : MonoBehaviour {
 		if(buttonTotal >= buttonsRequired){
 			// The key is player name plus "pointscore" plus the level, so each save slot keeps its
 			// own high score per stage.
-			stageHigh = PlayerPrefs.GetInt(""+player + "pointscore" + level);
+			stageHigh = PlayerPrefs.GetInt(player + "pointscore" + level);
 			
 			foreach(GameObject items in lockedDisable){
 				items.SetActive(false);
@@ -113,12 +113,12 @@ public class bonusEntrance : MonoBehaviour {
 				PlayerPrefs.SetInt("vdayHud", vdayHud);
 				PlayerPrefs.SetInt("bonusMode", setBonusMode);
 				
-				PlayerPrefs.SetInt(""+player + "currentWorld", currentWorld);
+				PlayerPrefs.SetInt(player + "currentWorld", currentWorld);
 				PlayerPrefs.SetString("onLevelName", levelName);
 		
 				canLoad = true;
 				
-				levelText.GetComponent<TextMesh>().text = "" + levelName + "\n Press Y to Enter!";
+				levelText.GetComponent<TextMesh>().text = levelName + "\n Press Y to Enter!";
 				
 				enterButtonLoc  = GameObject.Find("levelBar");
 
