@@ -120,9 +120,9 @@ public class boogers : MonoBehaviour {
 			Destroy(baddieTrigger);
 			yield return new WaitForSeconds(0.1f);
 			iTweenEvent.GetEvent (self, "shrink").Play (); 
-			GameObject poof = (GameObject)Instantiate(flatPoof, transform.position, Quaternion.identity);
+			Instantiate(flatPoof, transform.position, Quaternion.identity);
 			yield return new WaitForSeconds(0.3f);
-			GameObject	poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+			Instantiate(particlePoof, transform.position, Quaternion.identity);
 			
 			someScript.baddiePointBoss();
 			
@@ -146,10 +146,10 @@ public class boogers : MonoBehaviour {
 			Destroy(baddieTrigger);
 			yield return new WaitForSeconds(0.1f);
 			
-			GameObject poofBurn = (GameObject)Instantiate(PartBurned, transform.position, Quaternion.identity);
+			Instantiate(PartBurned, transform.position, Quaternion.identity);
 			
-			GameObject poof = (GameObject)Instantiate(flatPoof, transform.position, Quaternion.identity);
-			GameObject	poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+			Instantiate(flatPoof, transform.position, Quaternion.identity);
+			Instantiate(particlePoof, transform.position, Quaternion.identity);
 										
 			someScript.baddiePointBoss();
 			

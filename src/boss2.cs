@@ -157,7 +157,7 @@ public class boss2 : MonoBehaviour {
 			mutoidAnim.CrossFade("hit");
 			canHit = false;
 			health = health - 1;
-			GameObject	poofCloud = (GameObject)Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
+			Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
 			soundBossHit.Play();
 			
 			// Each health value hides one segment: 4 hides e, down to 0 hiding a; starting at 5,

@@ -189,15 +189,15 @@ public class boss3 : MonoBehaviour {
 	}
 
 	public virtual IEnumerator bomb1 () {
-		var bombRight1 = Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
+		Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
 		yield return new WaitForSeconds(2);
-		var bombLeft1 = Instantiate(bombRunner, bombSpawn1.transform.position , bombSpawn1.transform.rotation);
+		Instantiate(bombRunner, bombSpawn1.transform.position , bombSpawn1.transform.rotation);
 		yield return new WaitForSeconds(2);
-		var bombRight2 = Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
+		Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
 		yield return new WaitForSeconds(2);
-		var bombLeft2 = Instantiate(bombRunner, bombSpawn1.transform.position , bombSpawn1.transform.rotation);
+		Instantiate(bombRunner, bombSpawn1.transform.position , bombSpawn1.transform.rotation);
 		yield return new WaitForSeconds(2);
-		var bombRight3 = Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
+		Instantiate(bombRunner, bombSpawn2.transform.position , bombSpawn2.transform.rotation);
 	}
 	
 	public virtual IEnumerator stopParts () {
@@ -207,7 +207,7 @@ public class boss3 : MonoBehaviour {
 	
 	public virtual IEnumerator hit () {
 		if (canHit == true) {
-			var poofCloud = Instantiate(poof, poofattach.transform.position , poofattach.transform.rotation);
+			Instantiate(poof, poofattach.transform.position , poofattach.transform.rotation);
 			soundBossHit.Play();
 			// The checks run top to bottom, so each hit lowers health by one and the later checks
 			// see the new value; health 3 becomes 2 and stops there because the health 2 check
@@ -341,11 +341,11 @@ public class boss3 : MonoBehaviour {
 	
 	public virtual IEnumerator finalExplode () {
 		yield return new WaitForSeconds(finalExplodeTime);
-		var bombRight1 = Instantiate(finalPoof, finalPoofPlace.transform.position , finalPoofPlace.transform.rotation);
+		Instantiate(finalPoof, finalPoofPlace.transform.position , finalPoofPlace.transform.rotation);
 			yield return new WaitForSeconds(1);
 		// Turning off kinematic lets physics drop the rock one second after the first explosion.
 		rock.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 		
-		var bombKey = Instantiate(finalPoof, removeRock.transform.position , removeRock.transform.rotation);
+		Instantiate(finalPoof, removeRock.transform.position , removeRock.transform.rotation);
 	}
 }

@@ -222,7 +222,7 @@ public IEnumerator shootOrbIntro() {
   if (canHit) {
     canHit = false;
     health--;
-    GameObject poofCloud = (GameObject)Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
+    Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
     soundBossHit.Play();
     if (health==4) {
      bhealthe.gameObject.SetActiveRecursively(false);
@@ -264,10 +264,10 @@ public IEnumerator shootOrbIntro() {
  /// the boss as it retreats.
  /// </summary>
  public IEnumerator deathParts() {
-   GameObject blockPoof1 = (GameObject)Instantiate(bigBoom, expLoc1.transform.position, poofattach.transform.rotation);
+   Instantiate(bigBoom, expLoc1.transform.position, poofattach.transform.rotation);
    yield return new WaitForSeconds (0.2f);
-   GameObject blockPoof2 = (GameObject)Instantiate(bigBoom, expLoc2.transform.position, poofattach.transform.rotation);
-   GameObject blockPoof3 = (GameObject)Instantiate(bigBoom, expLoc3.transform.position, poofattach.transform.rotation);
+   Instantiate(bigBoom, expLoc2.transform.position, poofattach.transform.rotation);
+   Instantiate(bigBoom, expLoc3.transform.position, poofattach.transform.rotation);
    foreach (GameObject part in lastparts) Destroy(part);
    GameObject boom1 = (GameObject)Instantiate(boomBig, boomPlace1.transform.position, boomPlace1.transform.rotation);
    boom1.transform.parent = transform;
