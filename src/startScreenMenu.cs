@@ -336,7 +336,7 @@ if (state == 1) {
 		state = 1;
 		iTweenEvent.GetEvent(camHolder, "toStart").Play();
 		startMenu.SetActive(true);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		if (state != 2)
 			selector.SetActive(false);
 	}
@@ -404,7 +404,7 @@ if (state == 1) {
 	{
 		StartCoroutine(deleteScript.deletePlayer());
 		deleteObject.SetActive(true);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		toSaveMenu();
 		yield return new WaitForSeconds(0.3f);
 		deleteObject.SetActive(false);

@@ -56,6 +56,6 @@ currentTutParent.gameObject.active = false;
 	{
 		currentTutParent = GameObject.Find("currentTutParent");
 		currentTutParent.SetActiveRecursively(true);
-		Time.timeScale = (float)0;
+		Time.timeScale = 0;
 	}
 }

@@ -18,7 +18,7 @@ public partial class teaserAnmation : MonoBehaviour
 		mutoidAnim["idle"].wrapMode = WrapMode.Loop;
 		mutoidAnim["idle"].layer = 1;
 		mutoidAnim["attack"].layer = 2;
-		yield return new WaitForSeconds((float)4);
+		yield return new WaitForSeconds(4);
 		mutoidAnim.Blend("attack");
 	}
 }

@@ -74,7 +74,7 @@ if (fullS == 1) {
 	{
 		iTweenEvent.GetEvent(titleLogo, "fade").Play();
 		loading.SetActive(true);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		Application.LoadLevel("level100");
 	}
 }
