@@ -28,7 +28,6 @@ public class present : MonoBehaviour
     /// </summary>
     public IEnumerator OnTriggerEnter(Collider other)
     {
-        bool a = true;
         if (other.gameObject.CompareTag("Player"))
         {
             // Rewards fire once per box; used stays set, so later entries skip straight to the
@@ -41,7 +40,7 @@ public class present : MonoBehaviour
                 scoreKeeper someScript = (scoreKeeper) target.GetComponent(typeof(scoreKeeper));
                 someScript.tenPoints();
                 growSound.Play();
-                GameObject poofOne = (GameObject) Instantiate(particlePoof, transform.position, Quaternion.identity);
+                Instantiate(particlePoof, transform.position, Quaternion.identity);
                 if (needsRotate)
                     iTweenEvent.GetEvent(buttonArt, "rotate").Play();
                 used = true;
@@ -52,7 +51,7 @@ public class present : MonoBehaviour
             }
             // Runs on every player entry, used or not, so a bouncer box keeps boosting the jump
             // after it has opened.
-            if (bouncer == a)
+            if (bouncer)
             {
                 target = GameObject.Find("dude");
                 PlatformController bounceScript = (PlatformController) target.GetComponent(typeof(PlatformController));

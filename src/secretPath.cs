@@ -23,7 +23,7 @@ var doorSound = GameObject.Find("doorsound");
 doorSound.GetComponent<AudioSource>().Play();
 foreach (var blockie in secretBlock){
 blockie.SetActive(false);
-var waa = Instantiate(twinkle, blockie.transform.position, blockie.transform.rotation);
+Instantiate(twinkle, blockie.transform.position, blockie.transform.rotation);
 
 
 }

@@ -11,7 +11,7 @@ public GameObject spawnLocation;
 public void OnTriggerEnter (Collider other){
 if (other.gameObject.CompareTag("Player")){
 Debug.Log("Debug - snowball time :)");
-var snowGroup = Instantiate(snowBall, spawnLocation.gameObject.transform.position, spawnLocation.gameObject.transform.rotation);
+Instantiate(snowBall, spawnLocation.gameObject.transform.position, spawnLocation.gameObject.transform.rotation);
 Destroy(gameObject);
 
 }

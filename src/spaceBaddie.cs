@@ -194,15 +194,15 @@ animationTarget.GetComponent<Animation>().Stop();
 Destroy(baddieTrigger);
 
 if (bomb){
-var bombSpawn = Instantiate(armedBomb, transform.position, Quaternion.identity);
+Instantiate(armedBomb, transform.position, Quaternion.identity);
 }
 // Non-bomb baddies shrink and leave a flat poof, then a particle poof a tenth of a second later.
 if (!bomb){
 iTweenEvent.GetEvent(baddie, "shrink").Play();
-var poof2 = Instantiate(flatPoof, transform.position, Quaternion.identity);
+Instantiate(flatPoof, transform.position, Quaternion.identity);
 
 yield return new WaitForSeconds (0.1f);
-var poofOne = Instantiate(particlePoof, transform.position, Quaternion.identity);
+Instantiate(particlePoof, transform.position, Quaternion.identity);
 
 }
 someScript.baddiePointBoss();
@@ -226,7 +226,7 @@ public void mine(){
 baddieHitSound.GetComponent<AudioSource>().Play();
 shot = true;
 if (bomb){
-var bombSpawn = Instantiate(armedBomb, transform.position, Quaternion.identity);
+Instantiate(armedBomb, transform.position, Quaternion.identity);
 }
 Destroy(gameObject);
 

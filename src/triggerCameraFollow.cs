@@ -22,20 +22,19 @@ public partial class triggerCameraFollow : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool tr = true;
 		if (other.gameObject.CompareTag("Player"))
 		{
 			target = GameObject.Find("cam2");
 			cameraWithYoffset camScript = (cameraWithYoffset) target.GetComponent(typeof(cameraWithYoffset));
-if (cameraFollow1 == tr) {
+if (cameraFollow1) {
 				camScript.followPlatform1();
 			}
 
-if (cameraFollow2 == tr) {
+if (cameraFollow2) {
 				camScript.followPlatform2();
 			}
 
-if (cameraFollow3 == tr) {
+if (cameraFollow3) {
 				camScript.followPlatform3();
 			}
 		}
