@@ -43,15 +43,15 @@ public class progressParent : MonoBehaviour
     public void loadCrap()
     {
         level = gotoLevel;
-        totalPaperClips = PlayerPrefs.GetInt(("") + player + "totalClips");
-        paperClips = PlayerPrefs.GetInt(("") + player + "clipsLevel" + level);
+        totalPaperClips = PlayerPrefs.GetInt(player + "totalClips");
+        paperClips = PlayerPrefs.GetInt(player + "clipsLevel" + level);
         // Unlike the other reads, this one falls back to the inspector value of stageHigh when no
         // score is saved.
-        stageHigh = PlayerPrefs.GetInt(("") + player + "pointscore" + level, stageHigh);
-        ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = ("" + "" + levelName);
+        stageHigh = PlayerPrefs.GetInt(player + "pointscore" + level, stageHigh);
+        ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = levelName;
         if (totalPaperClips < paperClipsRequired)
         {
-            ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = ("" + "Locked \n Requires " + paperClipsRequired + " Paperclips");
+            ((TextMesh) levelText.GetComponent(typeof(TextMesh))).text = "Locked \n Requires " + paperClipsRequired + " Paperclips";
             barArt.gameObject.GetComponent<Renderer>().material.mainTexture = AltBar;
             button.gameObject.SetActive(false);
             paperClipsArt.gameObject.SetActive(false);
@@ -61,11 +61,11 @@ public class progressParent : MonoBehaviour
             showClips();
             if (stageHigh > 0)
             {
-                highScoreGUI.text = ("" + "High Score - " + stageHigh);
-                thisButton = ("" + "BN" + level);
+                highScoreGUI.text = "High Score - " + stageHigh;
+                thisButton = "BN" + level;
                 // A saved value of 1 under the player name plus "BN" and the level marks the
                 // button as collected, e.g. "BN3" for level 3.
-                gotButton = PlayerPrefs.GetInt(("" + "" + player + "" + thisButton));
+                gotButton = PlayerPrefs.GetInt(player + thisButton);
                 if (gotButton == 1)
                     button.gameObject.GetComponent<Renderer>().material.mainTexture = buttonTexture;
             }

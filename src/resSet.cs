@@ -23,7 +23,7 @@ public class resSet : MonoBehaviour
         // The ratio is rounded to two decimals before comparing, e.g. 1024x768 gives "1.33", while
         // 2048x1536 also matches.
         ratioMath = width / height;
-        ratio = ("" + ratioMath.ToString("f2"));
+        ratio = ratioMath.ToString("f2");
         // Each run stores either 1 or 0, so the flag always matches the current screen shape.
         if (ratio == "1.33")
         {

@@ -165,12 +165,12 @@ if (state > 0) {
 		if (state > -1)
 		{
 			Debug.Log("call method");
-			objectWithScript.BroadcastMessage("" + methodToCall, SendMessageOptions.DontRequireReceiver);
+			objectWithScript.BroadcastMessage(methodToCall, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	public virtual void camControls()
 	{
-		control2.BroadcastMessage("" + methodToCall, SendMessageOptions.DontRequireReceiver);
+		control2.BroadcastMessage(methodToCall, SendMessageOptions.DontRequireReceiver);
 	}
 }
