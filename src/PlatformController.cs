@@ -316,8 +316,7 @@ public class PlatformController : MonoBehaviour
                 shootButton.SetActive(true);
                 GPbackground.GetComponent<Renderer>().material.mainTexture = GPBGnorm;
                 // The buggy widens the capsule and raises its centre to fit the vehicle body.
-                CharacterController controller = null;
-                controller = (CharacterController) GetComponent(typeof(CharacterController));
+                CharacterController controller = (CharacterController) GetComponent(typeof(CharacterController));
                 controller.radius = 1.8f;
                 float height_0 = 1.66f;
                 Vector3 center;
@@ -590,7 +589,6 @@ public class PlatformController : MonoBehaviour
         float y = InControl.InputManager.ActiveDevice.LeftStickY;
         float x = InControl.InputManager.ActiveDevice.LeftStickX;
 
-        bool bnr = true;
 
         // Holding run swaps in runSpeed. Otherwise walking is a fixed 8.
         if (Input.GetKey(KeyCode.LeftShift) || InControl.InputManager.ActiveDevice.Action3.IsPressed)
@@ -705,7 +703,7 @@ public class PlatformController : MonoBehaviour
             // With waterjump set, gravity keeps integrating even while grounded, so a water jump
             // is never flattened by the ground check. The factor of 2 doubles the fall rate from
             // Physics.gravity.
-            if (!character.isGrounded || waterjump == bnr)
+            if (!character.isGrounded || waterjump)
                 velocity.y = velocity.y + Physics.gravity.y * Time.deltaTime * 2;
 
             // Physics.gravity is added again as a steady per-frame pull on top of velocity. The
