@@ -318,10 +318,10 @@ public class PlatformController : MonoBehaviour
                 // The buggy widens the capsule and raises its centre to fit the vehicle body.
                 CharacterController controller = (CharacterController) GetComponent(typeof(CharacterController));
                 controller.radius = 1.8f;
-                float height_0 = 1.66f;
+                float centerY = 1.66f;
                 Vector3 center;
                 center = controller.center;
-                center.y = height_0;
+                center.y = centerY;
                 controller.center = center;
             }
 
@@ -586,8 +586,8 @@ public class PlatformController : MonoBehaviour
 
     public virtual void Update()
     {
-        float y = InControl.InputManager.ActiveDevice.LeftStickY;
-        float x = InControl.InputManager.ActiveDevice.LeftStickX;
+        float padY = InControl.InputManager.ActiveDevice.LeftStickY;
+        float padX = InControl.InputManager.ActiveDevice.LeftStickX;
 
 
         // Holding run swaps in runSpeed. Otherwise walking is a fixed 8.
@@ -609,18 +609,18 @@ public class PlatformController : MonoBehaviour
                 }
 
                 if (!coptor)
-                    if (x == 0)
+                    if (padX == 0)
                     {
                         // The touch stick moves at runSpeed, but keyboard and gamepad use
                         // forwardSpeed, which is 8 unless the run button is held.
                         if (stick.position.x != 0) movement = Vector3.right * runSpeed * stick.position.x;
                         else movement = Vector3.right * Input.GetAxisRaw("Horizontal") * forwardSpeed;
                     }
-                    else movement = Vector3.right * x * forwardSpeed;
+                    else movement = Vector3.right * padX * forwardSpeed;
 
                 if (coptor)
                 {
-                    if (x == 0)
+                    if (padX == 0)
                     {
                         if (stick.position.x != 0)
                             movement = new Vector3(stick.position.x * forwardSpeed,
@@ -629,7 +629,7 @@ public class PlatformController : MonoBehaviour
                             movement = new Vector3(Input.GetAxisRaw("Horizontal") * forwardSpeed,
                                 Input.GetAxisRaw("Vertical") * forwardSpeed, 0);
                     }
-                    else movement = new Vector3(x * forwardSpeed, y * forwardSpeed, 0);
+                    else movement = new Vector3(padX * forwardSpeed, padY * forwardSpeed, 0);
 
 
                     // Flying forms stay pinned to the zpos depth lane every frame.
@@ -843,8 +843,8 @@ public class PlatformController : MonoBehaviour
         var tempMusic = GameObject.Find("gameMusic");
         if (tempMusic) Destroy(tempMusic);
 
-        var apples = GameObject.Find("soundKeyMusic");
-        if (apples) Destroy(apples);
+        var soundKeyMusic = GameObject.Find("soundKeyMusic");
+        if (soundKeyMusic) Destroy(soundKeyMusic);
 
         var bossMusic = GameObject.Find("bossMusic");
         if (bossMusic) Destroy(bossMusic);
