@@ -41,7 +41,7 @@ public class actionButton : MonoBehaviour
 	/// </summary>
 	public virtual void openTut()
 	{
-		currentTutParent = ((GameObject)(GameObject.Find("currentTutParent")));
+		currentTutParent = GameObject.Find("currentTutParent");
 		currentTutParent.SetActiveRecursively(true);
 		closeButton.SetActiveRecursively(true);
 		Time.timeScale=0;
@@ -50,7 +50,7 @@ public class actionButton : MonoBehaviour
 	public virtual void closeTut()
 	{
 		// This closes the object named "tutSwipe", not the one that openTut opened.
-		currentTut = ((GameObject)(GameObject.Find("tutSwipe")));
+		currentTut = GameObject.Find("tutSwipe");
 		currentTut.SetActiveRecursively(false);
 		Time.timeScale=1;
 		closeButton.SetActiveRecursively(false);

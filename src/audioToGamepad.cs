@@ -13,7 +13,7 @@ public class audioToGamepad : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		audioGamePad = ((int)(PlayerPrefs.GetInt("audioGamepad")));
+		audioGamePad = PlayerPrefs.GetInt("audioGamepad");
 	}
 
 	public virtual void Start()
@@ -45,20 +45,20 @@ public class audioToGamepad : MonoBehaviour
 	/// </summary>
 	public virtual void switchToPad()
 	{
-		soundObjects = ((GameObject[])(GameObject.FindGameObjectsWithTag("sound")));
-		foreach (GameObject zamamoloda in soundObjects)
+		soundObjects = GameObject.FindGameObjectsWithTag("sound");
+		foreach (GameObject soundObject in soundObjects)
 		{
-			zamamoloda.SendMessage("changeToGamePad", SendMessageOptions.DontRequireReceiver);
+			soundObject.SendMessage("changeToGamePad", SendMessageOptions.DontRequireReceiver);
 		}
 		gamePadMessage.SetActive(true);
 	}
 
 	public virtual void switchToTV()
 	{
-		soundObjects = ((GameObject[])(GameObject.FindGameObjectsWithTag("sound")));
-		foreach (GameObject zamamoloda in soundObjects)
+		soundObjects = GameObject.FindGameObjectsWithTag("sound");
+		foreach (GameObject soundObject in soundObjects)
 		{
-			zamamoloda.SendMessage("changeToTV", SendMessageOptions.DontRequireReceiver);
+			soundObject.SendMessage("changeToTV", SendMessageOptions.DontRequireReceiver);
 		}
 		gamePadMessage.SetActive(false);
 	}

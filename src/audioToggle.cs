@@ -15,7 +15,7 @@ public class audioToggle : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sound = ((int)(PlayerPrefs.GetInt("sound")));
+		sound = PlayerPrefs.GetInt("sound");
 		soundIsOn = sound != 1;
 		if (sound == 0)
 		{

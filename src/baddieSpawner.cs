@@ -29,9 +29,9 @@ public class baddieSpawner : MonoBehaviour
 	public virtual void shoot()
 	{
 		//sound
-		GameObject soundObject = ((GameObject)(GameObject.Find("boomSound")));
+		GameObject soundObject = GameObject.Find("boomSound");
 		soundObject.GetComponent<AudioSource>().Play();
-		Rigidbody instantiatedProjectile = ((Rigidbody)(UnityEngine.Object.Instantiate(projectile, transform.position, transform.rotation)));
-		instantiatedProjectile.velocity = transform.TransformDirection(Vector3.right * ((float)(blastSpeed)));
+		Rigidbody instantiatedProjectile = (Rigidbody)UnityEngine.Object.Instantiate(projectile, transform.position, transform.rotation);
+		instantiatedProjectile.velocity = transform.TransformDirection(Vector3.right * blastSpeed);
 	}
 }
