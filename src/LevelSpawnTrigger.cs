@@ -24,7 +24,7 @@ public void OnTriggerEnter(Collider other) {
 		PlayerPrefs.SetInt("checkPointSave", 1);
 		iTweenEvent.GetEvent(itemToWiggle, "spin").Play(); 
 	// confetti that appears for the feedback.
-	GameObject confetti1 = (GameObject)Instantiate(confetti, confettiLoc.transform.position, confettiLoc.transform.rotation);
+	Instantiate(confetti, confettiLoc.transform.position, confettiLoc.transform.rotation);
 	
 		OWposX = (int)transform.position.x;
 		OWposY = (int)transform.position.y;

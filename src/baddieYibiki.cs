@@ -220,9 +220,9 @@ public class baddieYibiki : MonoBehaviour
             Destroy(baddieTrigger);
             yield return new WaitForSeconds(0.1f);
             iTweenEvent.GetEvent(self, "shrink").Play();
-            GameObject poof2 = (GameObject)Instantiate(flatPoof, transform.position, Quaternion.identity);
+            Instantiate(flatPoof, transform.position, Quaternion.identity);
             yield return new WaitForSeconds(0.5f);
-            GameObject poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+            Instantiate(particlePoof, transform.position, Quaternion.identity);
             // Both death paths award boss points regardless of the boss flag.
             someScript.baddiePointBoss();
             Destroy(gameObject);
@@ -244,9 +244,9 @@ public class baddieYibiki : MonoBehaviour
             shot = true;
             Destroy(baddieTrigger);
             yield return new WaitForSeconds(0.1f);
-            GameObject poofBurn = (GameObject)Instantiate(PartBurned, transform.position, Quaternion.identity);
-            GameObject poof2 = (GameObject)Instantiate(flatPoof, transform.position, Quaternion.identity);
-            GameObject poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+            Instantiate(PartBurned, transform.position, Quaternion.identity);
+            Instantiate(flatPoof, transform.position, Quaternion.identity);
+            Instantiate(particlePoof, transform.position, Quaternion.identity);
             someScript.baddiePointBoss();
             Destroy(gameObject);
 

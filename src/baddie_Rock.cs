@@ -87,9 +87,9 @@ public class baddie_Rock : MonoBehaviour
                 Destroy(baddieTrigger);
                 yield return new WaitForSeconds(0.1f);
                 iTweenEvent.GetEvent(baddie, "shrink").Play();
-                GameObject poof2 = (GameObject)Instantiate(flatPoof, transform.position, Quaternion.identity);
+                Instantiate(flatPoof, transform.position, Quaternion.identity);
                 yield return new WaitForSeconds(0.1f);
-                GameObject poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+                Instantiate(particlePoof, transform.position, Quaternion.identity);
                 someScript.baddiePointBoss();
                 // Destroys the baddie object rather than this script's own object.
                 Destroy(baddie);

@@ -15,7 +15,7 @@ public class ballOfDeath : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         other.gameObject.BroadcastMessage("bossDeath", SendMessageOptions.DontRequireReceiver);
-        GameObject myExplosion = (GameObject)Instantiate(boomPoof, transform.position, Quaternion.identity);
+        Instantiate(boomPoof, transform.position, Quaternion.identity);
         
     }
 }

@@ -36,7 +36,7 @@ public class beatLevel : MonoBehaviour
         cam2 = GameObject.Find("cam2"); ;
         GameObject dude = GameObject.Find("dude");
         PlatformController PlatformScript = (PlatformController)dude.GetComponent(typeof(PlatformController));
-        scoreKeeper scoreKeepScript = (scoreKeeper)dude.GetComponent(typeof(scoreKeeper));
+        dude.GetComponent(typeof(scoreKeeper));
         // The player's level-complete routine runs on this object, so it stops if this object is
         // disabled or destroyed.
         StartCoroutine(PlatformScript.levelComplete());

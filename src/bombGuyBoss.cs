@@ -18,7 +18,7 @@ public class bombGuyBoss : MonoBehaviour
         yield return new WaitForSeconds(3);
         GetComponent<Animation>().CrossFade("armed");
         yield return new WaitForSeconds(1.5f);
-        GameObject poofOne = (GameObject)Instantiate(particlePoof, transform.position, Quaternion.identity);
+        Instantiate(particlePoof, transform.position, Quaternion.identity);
         bombHide.gameObject.GetComponent<Renderer>().enabled = false;
         yield return new WaitForSeconds(0.5f);
         Destroy(gameObject);
