@@ -24,16 +24,14 @@ public class activateWep : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter( Collider other)
 	{
-		bool b = true;
 		if ((other.gameObject.CompareTag("Player")) || (other.gameObject.CompareTag("torpedo")))
 		{
 			iTweenEvent.GetEvent(itemToWiggle, "mushpop").Play();
-			// This equals a plain bouncer test, because b is always true.
-			if (bouncer == b)
+			if (bouncer)
 			{
-				target = ((GameObject)(GameObject.Find("dude")));
-				projectileTurret boil = ((projectileTurret)(shooter.GetComponent(typeof(projectileTurret))));
-				boil.Action();
+				target = GameObject.Find("dude");
+				projectileTurret turret = (projectileTurret)shooter.GetComponent(typeof(projectileTurret));
+				turret.Action();
 				growSound.Play();
 			}
 			if (needsZoom)

@@ -21,14 +21,12 @@ public class bombSpawn : MonoBehaviour {
 	
 	
 	public void OnTriggerEnter (Collider other) {
-		// Compared with bouncer below, so the spawn branch runs only when bouncer is true.
-		bool up = true;
 
 		if(other.gameObject.CompareTag ("Player")){
 			iTweenEvent.GetEvent (itemToWiggle, "mushpop").Play ();
 
 		//If it's the action Bumper! BAMF off the directions is says	
-			if (bouncer == up){
+			if (bouncer){
 				target = GameObject.Find("dude");
 				if(canShoot){
 					// Only one enemy spawns per pad until makeTrue runs, since canShoot stays
