@@ -41,10 +41,10 @@ public void Start () {
 uiUp = GameObject.Find("uiPop");
 uiDown = GameObject.Find("uiPop2");
 // Keys are prefixed by the player name from Awake, so Awake must run before these reads.
-PaperClipsTotal = PlayerPrefs.GetInt(""+player+"totalClips");
-PaperClipsTotalGUI.text = ""+PaperClipsTotal+ "/"+ gameTotal;
+PaperClipsTotal = PlayerPrefs.GetInt(player + "totalClips");
+PaperClipsTotalGUI.text = PaperClipsTotal+ "/"+ gameTotal;
 //Button Stuff
-buttonTotal = PlayerPrefs.GetInt(""+player+"buttonTotal");
+buttonTotal = PlayerPrefs.GetInt(player + "buttonTotal");
 setMenu();
 buttonTotalGUI.text =""+buttonTotal;
 }

@@ -23,11 +23,11 @@ Debug.Log("awake");
 }
 
 	public void Start() {
-	currentWorld = PlayerPrefs.GetInt(""+player+"currentWorld"); 
-	OWposX = PlayerPrefs.GetInt(""+player+"owPosX");
+	currentWorld = PlayerPrefs.GetInt(player + "currentWorld"); 
+	OWposX = PlayerPrefs.GetInt(player + "owPosX");
 	Debug.Log("Start");
-	OWposY = PlayerPrefs.GetInt(""+player+"owPosY");
-	OWposZ = PlayerPrefs.GetInt(""+player+"owPosZ");
+	OWposY = PlayerPrefs.GetInt(player + "owPosY");
+	OWposZ = PlayerPrefs.GetInt(player + "owPosZ");
 	SpawnPos = new Vector3(OWposX, OWposY, OWposZ);
 	// A saved x of 0 means no save, so a checkpoint at x 0 is never restored.
 	if(OWposX != 0)

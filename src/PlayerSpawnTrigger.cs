@@ -19,16 +19,16 @@ player = PlayerPrefs.GetString("player");
 }
 public void OnTriggerEnter(Collider other) {
 	if (other.gameObject.CompareTag("Player")) {
-		PlayerPrefs.SetInt(""+player+"beginning", 1);
+		PlayerPrefs.SetInt(player + "beginning", 1);
 		// Truncated to int, so a checkpoint at x 0.6 saves as 0 and counts as no save when read
 		// back.
 		OWposX = (int)transform.position.x;
 		OWposY = (int)transform.position.y;
 		OWposZ = (int)transform.position.z;
 		other.gameObject.SendMessage("zposSpawnSet",OWposZ, SendMessageOptions.DontRequireReceiver);
-	PlayerPrefs.SetInt (""+player+"owPosX", OWposX);
-	PlayerPrefs.SetInt (""+player+"owPosY", OWposY);
-	PlayerPrefs.SetInt (""+player+"owPosZ", OWposZ);
+	PlayerPrefs.SetInt (player + "owPosX", OWposX);
+	PlayerPrefs.SetInt (player + "owPosY", OWposY);
+	PlayerPrefs.SetInt (player + "owPosZ", OWposZ);
 	}
 }
 }

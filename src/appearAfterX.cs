@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang.Runtime;
 
 // makes a popup appear to denote this one show level
 
@@ -22,15 +21,15 @@ public class appearAfterX : MonoBehaviour
 	/// <summary>
 	/// The helper starts hidden and stays hidden unless the checks below reveal it.
 	/// </summary>
-	public virtual /*Yield*/ IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		helper.SetActive(false);
-		player = ((string)(PlayerPrefs.GetString("player")));
+		player = PlayerPrefs.GetString("player");
 		// The keys are built as player + "pointscore" + level and player + "justBeat". With player
 		// "p1" and level "3" the first key is "p1pointscore3". A missing key reads as 0 or as an
 		// empty string.
-		stageHigh = ((int)(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, player), "pointscore"), level))));
-		justBeat = ((string)(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, player), "justBeat"))));
+		stageHigh = PlayerPrefs.GetInt(player + "pointscore" + level);
+		justBeat = PlayerPrefs.GetString(player + "justBeat");
 		// The 0.2s wait lets trigger events set canDo before it is tested.
 		yield return new WaitForSeconds(0.2f);
 		if ((justBeat == level) && (canDo))
