@@ -33,10 +33,9 @@ public class beatLevel : MonoBehaviour
     public IEnumerator endLevel()
     {
         
-        cam2 = GameObject.Find("cam2"); ;
+        cam2 = GameObject.Find("cam2");
         GameObject dude = GameObject.Find("dude");
         PlatformController PlatformScript = (PlatformController)dude.GetComponent(typeof(PlatformController));
-        dude.GetComponent(typeof(scoreKeeper));
         // The player's level-complete routine runs on this object, so it stops if this object is
         // disabled or destroyed.
         StartCoroutine(PlatformScript.levelComplete());
