@@ -256,9 +256,7 @@ public class optionsSelect : MonoBehaviour
 	public virtual void resUp()
 	{
 		Resolution[] resolutions = Screen.resolutions;
-		int i = 0;
-		int count = resolutions.Length;
-		for (; i < count; i++)
+		for (int i = 0; i < resolutions.Length; i++)
 		{
 			Debug.Log(resolutions[i].width + "x" + resolutions[i].height);
 			Debug.Log(resolutions.Length);
@@ -276,9 +274,7 @@ public class optionsSelect : MonoBehaviour
 	public virtual void resDown()
 	{
 		Resolution[] resolutions = Screen.resolutions;
-		int i = 0;
-		int count = resolutions.Length;
-		for (; i < count; i++)
+		for (int i = 0; i < resolutions.Length; i++)
 		{
 			Debug.Log(resolutions[i].width + "x" + resolutions[i].height);
 			Debug.Log(resolutions.Length);
