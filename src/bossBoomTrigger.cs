@@ -56,11 +56,11 @@ public class bossBoomTrigger : MonoBehaviour
 		// about 7.2 seconds after entry with the default delay.
 		yield return new WaitForSeconds(timeToBoom);
 		
-		GameObject boom = (GameObject)Instantiate(explosives, exPlacement.gameObject.transform.position, exPlacement.gameObject.transform.rotation);
+		Instantiate(explosives, exPlacement.gameObject.transform.position, exPlacement.gameObject.transform.rotation);
 		Destroy (tntArt);
 		yield return new WaitForSeconds(0.2f);
 		
-		GameObject boom2 = (GameObject)Instantiate(explosives, exPlacement.gameObject.transform.position, exPlacement.gameObject.transform.rotation);
+		Instantiate(explosives, exPlacement.gameObject.transform.position, exPlacement.gameObject.transform.rotation);
 		
 		yield return new WaitForSeconds(4.5f);
 		

@@ -29,7 +29,7 @@ public class bossCannon : MonoBehaviour
 			// it.
 			instantiatedProjectile.velocity = transform.TransformDirection( Vector3.right * shootSpeed);
 			
-			GameObject poofAnimate = (GameObject)Instantiate(poof, transform.position, transform.rotation);
+			Instantiate(poof, transform.position, transform.rotation);
 			
 	}
 	

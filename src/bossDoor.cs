@@ -36,7 +36,7 @@ public class bossDoor : MonoBehaviour
 			
 			if (key == keyBool)
 			{
-				GameObject poof = (GameObject)Instantiate(keyPoof, transform.position, transform.rotation);
+				Instantiate(keyPoof, transform.position, transform.rotation);
 				animationTarget.CrossFade ("open");
 				blocker.gameObject.SetActiveRecursively(false);
 				// Destroy takes effect at the end of the frame, so a later branch set on the same
@@ -53,7 +53,7 @@ public class bossDoor : MonoBehaviour
 				// receiver.
 				other.gameObject.SendMessage("cutscenebeat2");
 				
-				GameObject poofspaceKey = (GameObject)Instantiate(keyPoof, transform.position, transform.rotation);
+				Instantiate(keyPoof, transform.position, transform.rotation);
 				iTweenEvent.GetEvent(step1, "moveUp").Play ();
 				iTweenEvent.GetEvent(step2, "moveUp").Play ();
 				iTweenEvent.GetEvent(step3, "moveUp").Play ();
