@@ -28,13 +28,12 @@ public class bossDoor : MonoBehaviour
 	public IEnumerator OnTriggerEnter(Collider other){
 		// Each flag is checked independently, so a trigger with several flags set runs every
 		// matching branch.
-		bool keyBool = true;
 		
 		//check if the object is tagged "Player"
 		if(other.gameObject.CompareTag ("Player"))
 		{
 			
-			if (key == keyBool)
+			if (key)
 			{
 				Instantiate(keyPoof, transform.position, transform.rotation);
 				animationTarget.CrossFade ("open");
@@ -47,7 +46,7 @@ public class bossDoor : MonoBehaviour
 			
 			
 			
-			if (spaceKey == keyBool)
+			if (spaceKey)
 			{
 				// The player object must answer cutscenebeat2, since this SendMessage requires a
 				// receiver.
@@ -62,7 +61,7 @@ public class bossDoor : MonoBehaviour
 				
 			}
 			
-			if (close == keyBool)
+			if (close)
 			{
 				// The score keeper is looked up on "dude", not on the colliding object, so both
 				// must be present.

@@ -22,27 +22,26 @@ public class bossTrigger : MonoBehaviour
 	
 	//use this for trigger actions
 	public void OnTriggerEnter(Collider other){
-		bool tBool = true;
 		
 		if(other.gameObject.CompareTag("baddie"))
 		{
 			Debug.Log("hit");
 			// Only the first flag set applies; far and middle send the same message.
-			if (far == tBool)
+			if (far)
 			{
 				// Baddies without a matching receiver are ignored.
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);
 			}
-			else if (near == tBool)
+			else if (near)
 			{
 				other.gameObject.SendMessage("reset", SendMessageOptions.DontRequireReceiver);
 			}
-			else if (middle == tBool)
+			else if (middle)
 			{
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);
 			}
 			
-			else if (shoot == tBool)
+			else if (shoot)
 			{
 				bossCannon cannonScript;
 				// bossShooter must carry a bossCannon, or this throws.
