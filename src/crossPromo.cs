@@ -27,7 +27,7 @@ public class crossPromo : MonoBehaviour
             adObject = GameObject.Find("Chartboost");
         guiwww = new WWW(url);
         yield return guiwww;
-        Debug.Log(string.Empty + guiwww.text);
+        Debug.Log(guiwww.text);
         // The image is only fetched after both the link and the switch have arrived.
         yield return enabledGUI;
         StartCoroutine(loadImage());
@@ -47,9 +47,8 @@ public class crossPromo : MonoBehaviour
             Time.timeScale = 0;
             Music.Pause();
             setUpHolder.SetActive(true);
-            Sprite sprite = new Sprite();
             // The rect is fixed at 800 by 600, so the banner must be at least that size.
-            sprite = Sprite.Create(image, new Rect(0, 0, 800, 600), Vector2.zero);
+            Sprite sprite = Sprite.Create(image, new Rect(0, 0, 800, 600), Vector2.zero);
             mainImage.sprite = sprite;
         }
     }
@@ -69,7 +68,7 @@ public class crossPromo : MonoBehaviour
     {
         Time.timeScale = 1;
         Music.Play();
-        Application.OpenURL(string.Empty + guiwww.text);
+        Application.OpenURL(guiwww.text);
         setUpHolder.SetActive(false);
     }
 
