@@ -109,7 +109,7 @@ public class Boss1 : MonoBehaviour
 			mutoidAnim.CrossFade("hit");
 			canHit = false;
 			health = health -1;
-			GameObject poofCloud = (GameObject)Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
+			Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
 			soundBossHit.Play();
 			
 			if (health == 4){

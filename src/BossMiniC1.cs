@@ -133,11 +133,11 @@ public class BossMiniC1 : MonoBehaviour
 		PlatformController jumpScript = (PlatformController)target.GetComponent (typeof(PlatformController));
 		canFollow = false;	
 		baddieHitSound.Play ();
-		GameObject poofHit = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);	
+		Instantiate (flatPoof, transform.position, Quaternion.identity);	
 		animationTarget.Stop ("run");	
 		animationTarget.Blend ("taunt");
 		health -= damage;	
-		(jumpScript as PlatformController).makeJumpBossBig();
+		jumpScript.makeJumpBossBig();
 		if (health > 0){
 		canBeDamaged = false;	
 		// Jetpack particles emit only while rising and landing: 2 s up, 3 s of firing, then 2.5 s
@@ -175,16 +175,16 @@ public class BossMiniC1 : MonoBehaviour
 		iTweenEvent.GetEvent (jetpack, "fly").Play ();
 		animationTarget.Stop ("taunt");		
 		animationTarget.Blend ("die");
-		GameObject poof2 = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);
+		Instantiate (flatPoof, transform.position, Quaternion.identity);
 		yield return new WaitForSeconds (.5f);
-		GameObject poof3 = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);
+		Instantiate (flatPoof, transform.position, Quaternion.identity);
 		someScript.baddiePointBoss();			
 		GetComponent<Collider>().enabled = false;
 		yield return new WaitForSeconds (1);
-		GameObject poof4 = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);
+		Instantiate (flatPoof, transform.position, Quaternion.identity);
 		iTweenEvent.GetEvent (self, "shrink").Play ();
 		yield return new WaitForSeconds (1);
-		GameObject poof5 = (GameObject)Instantiate (flatPoof, transform.position, Quaternion.identity);
+		Instantiate (flatPoof, transform.position, Quaternion.identity);
 		// The rock barrier routine runs on the barrier, so it outlives this object.
 		bossRockBlock actionScript = (bossRockBlock)Blocker.GetComponent (typeof(bossRockBlock));	
 		actionScript.StartCoroutine(actionScript.Action());	

@@ -30,7 +30,7 @@ public class CutSceneControl : MonoBehaviour
 		hud.gameObject.SetActiveRecursively (false);
 		letterbox.GetComponent<Renderer>().enabled = true;
 		PlatformController dude = (PlatformController)mainPlayer.GetComponent (typeof(PlatformController));
-		(dude as PlatformController).cantMove();	
+		dude.cantMove();	
 		yield return new WaitForSeconds(.5f);	
 		textHelp1.gameObject.SetActiveRecursively (true);
 		yield return new WaitForSeconds(.5f);	
@@ -69,12 +69,12 @@ public class CutSceneControl : MonoBehaviour
 		mutoidAnim.CrossFade ("taunt");	
 		yield return new WaitForSeconds(1);
 		text1OMG.gameObject.SetActiveRecursively (true);
-		(dude as PlatformController).omgFace();	
+		dude.omgFace();	
 		mutoidAnim.CrossFade ("taunt");
 		yield return new WaitForSeconds(1);		
 		mutoidAnim.CrossFade ("idle");
 		yield return new WaitForSeconds(1);
-		(dude as PlatformController).WalkLeft1Seconds();
+		dude.WalkLeft1Seconds();
 		text1OMG.gameObject.SetActiveRecursively (false);
 		yield return new WaitForSeconds(1);
 		iTweenEvent.GetEvent (mutoid, "run").Play ();

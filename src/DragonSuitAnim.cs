@@ -76,7 +76,6 @@ public class DragonSuitAnim : MonoBehaviour
 
     public virtual void Update()
     {
-        var move = true;
         // The 0.2 dead zone keeps small horizontal drift from flipping the facing; between -0.2
         // and 0.2 the last facing is kept.
         if (character.velocity.x > 0.2f)
@@ -98,7 +97,7 @@ public class DragonSuitAnim : MonoBehaviour
         flatVelocity.y = 0;
         // Speed ignores the vertical part, so falling or jumping straight up still counts as idle.
         float forwardSpeed = flatVelocity.magnitude;
-        float verticalSpeed = Vector3.Dot(thisTransform.up, velocity);
+        Vector3.Dot(thisTransform.up, velocity);
 
         // facing 0 is right and 1 is left, matching the shooter's 0 and 180 degree yaw set above.
         if (forwardSpeed > 0)
@@ -114,9 +113,8 @@ public class DragonSuitAnim : MonoBehaviour
             this.animationTarget.CrossFade("idleleft");
         }
 
-        // move is always true, so the attack clip is blended on every frame while attackanim is
-        // set.
-        if (this.attackanim == move)
+        // The attack clip is blended on every frame while attackanim is set.
+        if (this.attackanim)
         {
             this.animationTarget.Blend("attack");
         }

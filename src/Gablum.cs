@@ -191,7 +191,7 @@ public class Gablum : MonoBehaviour
     {
         if(this.canDie)
         {
-            var someScript = ((scoreKeeper) (target.GetComponent(typeof(scoreKeeper))));
+            var someScript = (scoreKeeper)target.GetComponent(typeof(scoreKeeper));
             this.baddieHitSound.Play();
             this.health -= damage;
             if(this.health < 1)
@@ -206,7 +206,7 @@ public class Gablum : MonoBehaviour
                 Destroy(this.baddieTrigger);
                 if(this.bomb)
                 {
-                    GameObject bombSpawn = ((GameObject) (Object.Instantiate(this.armedBomb, this.transform.position, Quaternion.identity)));
+                    Object.Instantiate(this.armedBomb, this.transform.position, Quaternion.identity);
                 }
                 // Non-bomb deaths shrink first, then show a flat poof and, 0.5 seconds later, a
                 // particle poof; bombs leave only the spawned armed bomb.
@@ -214,9 +214,9 @@ public class Gablum : MonoBehaviour
                 {
                     yield return new WaitForSeconds(0.1f);
                     iTweenEvent.GetEvent(this.baddie, "shrink").Play();
-                    GameObject poof2 = ((GameObject) (Object.Instantiate(this.flatPoof, this.transform.position, Quaternion.identity)));
+                    Object.Instantiate(this.flatPoof, this.transform.position, Quaternion.identity);
                     yield return new WaitForSeconds(0.5f);
-                    GameObject poofOne = ((GameObject) (Object.Instantiate(this.particlePoof, this.transform.position, Quaternion.identity)));
+                    Object.Instantiate(this.particlePoof, this.transform.position, Quaternion.identity);
                 }
                 // Score is awarded only after the death effects run, and before the baddie object
                 // is destroyed.
@@ -232,7 +232,7 @@ public class Gablum : MonoBehaviour
     /// </summary>
     public virtual IEnumerator fireBreath(int damage)
     {
-        var someScript = ((scoreKeeper) (target.GetComponent(typeof(scoreKeeper))));
+        var someScript = (scoreKeeper)target.GetComponent(typeof(scoreKeeper));
         this.baddieHitSound.Play();
         this.health -= damage;
         if(this.health < 1)
@@ -241,8 +241,8 @@ public class Gablum : MonoBehaviour
             Destroy(this.baddieTrigger);
             // Both poofs spawn together after a 0.1 second delay, with no shrink step.
             yield return new WaitForSeconds(0.1f);
-            GameObject poof2 = ((GameObject) (Object.Instantiate(this.flatPoof, this.transform.position, Quaternion.identity)));
-            GameObject poofOne = ((GameObject) (Object.Instantiate(this.particlePoof, this.transform.position, Quaternion.identity)));
+            Object.Instantiate(this.flatPoof, this.transform.position, Quaternion.identity);
+            Object.Instantiate(this.particlePoof, this.transform.position, Quaternion.identity);
             someScript.baddiePointBoss();
             Destroy(this.gameObject);
         }
@@ -267,7 +267,7 @@ public class Gablum : MonoBehaviour
         this.shot = true;
         if(this.bomb)
         {
-            GameObject bombSpawn = ((GameObject) (Object.Instantiate(this.armedBomb, this.transform.position, Quaternion.identity)));
+            Object.Instantiate(this.armedBomb, this.transform.position, Quaternion.identity);
         }
         Destroy(this.gameObject);
     }
