@@ -70,22 +70,22 @@ public void ResetJoystick () {
        
         if(locked){
         bg.transform.position = dpad.transform.position;
-        int a = 1;
+        int lockedBgAlpha = 1;
         Color color = bg.transform.GetComponent<Renderer>().material.color;
-  		color.a = a;
+  		color.a = lockedBgAlpha;
   		bg.transform.GetComponent<Renderer>().material.color = color;
         }
         joystick.transform.localPosition = Vector3.zero;
         // Set so the next tracked touch makes the knob and background visible again, once.
         touched = true;
-        int f = 0;
+        int knobAlpha = 0;
  		Color col = joystick.transform.GetComponent<Renderer>().material.color;
-  		col.a = f;
+  		col.a = knobAlpha;
   		joystick.transform.GetComponent<Renderer>().material.color = col;
-  		int d = 0;
- 		Color colo = bg.transform.GetComponent<Renderer>().material.color;
-  		colo.a = d;
-  		bg.transform.GetComponent<Renderer>().material.color = colo;
+  		int bgAlpha = 0;
+ 		Color bgCol = bg.transform.GetComponent<Renderer>().material.color;
+  		bgCol.a = bgAlpha;
+  		bg.transform.GetComponent<Renderer>().material.color = bgCol;
 }
 public void Update(){
     // With no touches, the stick resets every frame, so position reads zero.
@@ -121,14 +121,14 @@ public void Update(){
                 Vector3 pos = cam.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 1));
                 joystick.transform.position = pos;
                 if(touched){
-  				int c = 1;
+  				int knobAlpha = 1;
  				Color col = joystick.transform.GetComponent<Renderer>().material.color;
-  				col.a = c;
+  				col.a = knobAlpha;
   				joystick.transform.GetComponent<Renderer>().material.color = col;
-  				int f = 1;
- 				Color colo = bg.transform.GetComponent<Renderer>().material.color;
-  				colo.a = f;
-  				bg.transform.GetComponent<Renderer>().material.color = colo;
+  				int bgAlpha = 1;
+ 				Color bgCol = bg.transform.GetComponent<Renderer>().material.color;
+  				bgCol.a = bgAlpha;
+  				bg.transform.GetComponent<Renderer>().material.color = bgCol;
                 touched = false;
                 }
                 
