@@ -97,7 +97,6 @@ public class DragonSuitAnim : MonoBehaviour
         flatVelocity.y = 0;
         // Speed ignores the vertical part, so falling or jumping straight up still counts as idle.
         float forwardSpeed = flatVelocity.magnitude;
-        Vector3.Dot(thisTransform.up, velocity);
 
         // facing 0 is right and 1 is left, matching the shooter's 0 and 180 degree yaw set above.
         if (forwardSpeed > 0)

@@ -70,21 +70,18 @@ public void ResetJoystick () {
        
         if(locked){
         bg.transform.position = dpad.transform.position;
-        int lockedBgAlpha = 1;
         Color color = bg.transform.GetComponent<Renderer>().material.color;
-  		color.a = lockedBgAlpha;
+  		color.a = 1;
   		bg.transform.GetComponent<Renderer>().material.color = color;
         }
         joystick.transform.localPosition = Vector3.zero;
         // Set so the next tracked touch makes the knob and background visible again, once.
         touched = true;
-        int knobAlpha = 0;
  		Color col = joystick.transform.GetComponent<Renderer>().material.color;
-  		col.a = knobAlpha;
+  		col.a = 0;
   		joystick.transform.GetComponent<Renderer>().material.color = col;
-  		int bgAlpha = 0;
  		Color bgCol = bg.transform.GetComponent<Renderer>().material.color;
-  		bgCol.a = bgAlpha;
+  		bgCol.a = 0;
   		bg.transform.GetComponent<Renderer>().material.color = bgCol;
 }
 public void Update(){
@@ -121,13 +118,11 @@ public void Update(){
                 Vector3 pos = cam.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 1));
                 joystick.transform.position = pos;
                 if(touched){
-  				int knobAlpha = 1;
  				Color col = joystick.transform.GetComponent<Renderer>().material.color;
-  				col.a = knobAlpha;
+  				col.a = 1;
   				joystick.transform.GetComponent<Renderer>().material.color = col;
-  				int bgAlpha = 1;
  				Color bgCol = bg.transform.GetComponent<Renderer>().material.color;
-  				bgCol.a = bgAlpha;
+  				bgCol.a = 1;
   				bg.transform.GetComponent<Renderer>().material.color = bgCol;
                 touched = false;
                 }
