@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 [System.Serializable]
@@ -21,13 +20,13 @@ public class GCCollect : MonoBehaviour
     {
         // The key is "GC" followed by the number, e.g. GCNumber 3 gives "GC3"; every card needs a
         // distinct number or two cards share one saved flag.
-        this.thisGC = RuntimeServices.op_Addition("GC", this.GCNumber);
+        this.thisGC = "GC" + this.GCNumber;
         currTracker = GameObject.Find("currecnyTracker");
         notification = GameObject.Find("ezGC_notification");
         notTEXT = GameObject.Find("gcText");
         // gotten is both the default and the result, so with no saved key it keeps its Inspector
         // value.
-        this.gotten = PlayerPrefs.GetInt(RuntimeServices.op_Addition(string.Empty, this.thisGC), gotten);
+        this.gotten = PlayerPrefs.GetInt(this.thisGC, gotten);
 
         // An already-collected card is greyed out: red 0, green 0.5, blue 1, alpha 0.5.
         if (this.gotten == 1)
@@ -66,15 +65,15 @@ public class GCCollect : MonoBehaviour
             // it can't pay out twice.
             if(goldButton && collectable)
             {
-                var someScript = ((CurrencyTracker) (currTracker.GetComponent(typeof(CurrencyTracker))));
-                someScript.add1();
-                GameObject currAlert2 = ((GameObject) (Object.Instantiate(this.currAlert, this.transform.position, this.transform.rotation)));
-                ((TextMesh) (notTEXT.GetComponent(typeof (TextMesh)))).text = "Found \n Adventure Card ";
+                var tracker = (CurrencyTracker)currTracker.GetComponent(typeof(CurrencyTracker));
+                tracker.add1();
+                Object.Instantiate(this.currAlert, this.transform.position, this.transform.rotation);
+                ((TextMesh)notTEXT.GetComponent(typeof (TextMesh))).text = "Found \n Adventure Card ";
                 notify();
                 this.gotten = 1;
                 // The flag is saved before the object is destroyed, so the card stays collected in
                 // later sessions.
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(string.Empty, this.thisGC), this.gotten);
+                PlayerPrefs.SetInt(this.thisGC, this.gotten);
                 Destroy(this.gameObject);
             }
         }

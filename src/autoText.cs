@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang.Runtime;
 
 // Makes the tutorial pop ups appear
 
@@ -30,7 +29,7 @@ public class autoText : MonoBehaviour
 	/// The extra lines are appended once, each on a new line. After that one character is revealed
 	/// every Delay seconds, indefinitely.
 	/// </summary>
-	public virtual /*Yield*/ IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		{
 			int index = 0;
@@ -38,14 +37,14 @@ public class autoText : MonoBehaviour
 			int count = lines.Length;
 			for ( ; index < count; ++index)
 			{
-				Text = ((string)(RuntimeServices.op_Addition(Text, RuntimeServices.op_Addition("\n", lines[index]))));
+				Text = Text + "\n" + lines[index];
 			}
 		}
 		for (; ; )
 		{
 			if (currentPosition < Text.Length)
 			{
-				wordsTEXT.text = ((string)(RuntimeServices.op_Addition(wordsTEXT.text, (object)Text[currentPosition++])));
+				wordsTEXT.text = wordsTEXT.text + Text[currentPosition++];
 			}
 			yield return new WaitForSeconds(Delay);
 		}

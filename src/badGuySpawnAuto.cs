@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 // spawns badguy
 
@@ -15,6 +14,6 @@ public class badGuySpawnAuto : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject blah = ((GameObject)(UnityEngine.Object.Instantiate(enemyToActivate, transform.position, transform.rotation)));
+		UnityEngine.Object.Instantiate(enemyToActivate, transform.position, transform.rotation);
 	}
 }

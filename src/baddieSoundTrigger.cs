@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang.Runtime;
 
 // sound trigger
 
@@ -16,7 +15,7 @@ public class baddieSoundTrigger : MonoBehaviour
 	/// canPlay is cleared only after the Delay wait, so baddies that enter during that wait also
 	/// pass the check. It is restored 2s later.
 	/// </summary>
-	public virtual /*Yield*/ IEnumerator OnTriggerEnter( Collider other)
+	public virtual IEnumerator OnTriggerEnter( Collider other)
 	{
 		if (other.gameObject.CompareTag("baddie") && (canPlay))
 		{
@@ -26,9 +25,9 @@ public class baddieSoundTrigger : MonoBehaviour
 		}
 	}
 
-	public virtual /*Yield*/ IEnumerator Playable()
+	public virtual IEnumerator Playable()
 	{
-		yield return new WaitForSeconds(((float)(2)));
+		yield return new WaitForSeconds(2);
 		canPlay = true;
 	}
 }
