@@ -55,9 +55,7 @@ public class triggerpresent : MonoBehaviour
 		{
 			collectable = false;
 			children = gameObject.GetComponentsInChildren(typeof(Transform));
-			int i = 0;
-			int count = children.Length;
-			for (; i < count; i++)
+			for (int i = 0; i < children.Length; i++)
 			{
 				// Runs only when this pickup's save key already holds 1, so an item collected before
 				// is tinted, not hidden. Color is a struct, so each step reads material.color, sets
@@ -137,7 +135,7 @@ public class triggerpresent : MonoBehaviour
 			{
 				other.gameObject.SendMessage("coptorCostume");
 			}
-			if (this.coptor)
+			if (coptor)
 			{
 				other.gameObject.SendMessage("coptorCostume");
 				Destroy(gameObject);
