@@ -133,17 +133,15 @@ public class DragonSuitAnim : MonoBehaviour
         // hits in that time are ignored.
         if (takeDamage)
         {
-            float myAlpha = 0.3f;
             Color MyColor = charMesh.transform.GetComponent<Renderer>().material.color;
-            MyColor.a = myAlpha;
+            MyColor.a = 0.3f;
             charMesh.transform.GetComponent<Renderer>().material.color = MyColor;
             this.takeDamage = false;
             yield return new WaitForSeconds(1);
             takeDamage = true;
-            // Restores full opacity after the flash; the integer 1 becomes alpha 1.0.
-            int myAlpha1 = 1;
+            // Restores full opacity after the flash.
             Color MyColor1 = charMesh.transform.GetComponent<Renderer>().material.color;
-            MyColor1.a = myAlpha1;
+            MyColor1.a = 1;
             charMesh.transform.GetComponent<Renderer>().material.color = MyColor1;
         }
     }

@@ -33,24 +33,20 @@ public class GCCollect : MonoBehaviour
         {
             this.collectable = false;
             this.Present.isUsed();
-            int myHue = 0;
             var tempHue = this.buttTexture.gameObject.GetComponent<Renderer>().material.color;
-            tempHue.r = myHue;
+            tempHue.r = 0;
             this.buttTexture.gameObject.GetComponent<Renderer>().material.color = tempHue;
             
-            var myhue = 0.5f;
             var tempColor = this.buttTexture.gameObject.GetComponent<Renderer>().material.color;
-            tempColor.g = myhue;
+            tempColor.g = 0.5f;
             this.buttTexture.gameObject.GetComponent<Renderer>().material.color = tempColor;
             
-            int myHue1 = 1;
             var tempHue1 = this.buttTexture.gameObject.GetComponent<Renderer>().material.color;
-            tempHue1.b = myHue1;
+            tempHue1.b = 1;
             this.buttTexture.gameObject.GetComponent<Renderer>().material.color = tempHue1;
             
-            float myAlpha = 0.5f;
             var tempAlpha = this.buttTexture.gameObject.GetComponent<Renderer>().material.color;
-            tempAlpha.a = myAlpha;
+            tempAlpha.a = 0.5f;
             this.buttTexture.gameObject.GetComponent<Renderer>().material.color = tempAlpha;
         }
         
