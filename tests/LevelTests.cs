@@ -5,13 +5,6 @@ using Xunit;
 // Scene-building shared by the level and baddie tests.
 public abstract class LevelScene : Scene
 {
-    protected static GameObject Prefab(string name, Action<GameObject> build = null)
-    {
-        var o = Obj(name, active: false);
-        build?.Invoke(o);
-        return Engine.Prefab(o);
-    }
-
     protected static projectileTurret Turret(string name = "turret")
     {
         var t = Obj(name).AddComponent<projectileTurret>();
@@ -54,13 +47,6 @@ public abstract class LevelScene : Scene
         set?.Invoke(t);
         Wire(t).gameObject.SetActive(true);
         return t;
-    }
-
-    protected static void Enter(Component who, Component where)
-    {
-        Run(0.02f);
-        who.transform.position = where.transform.position;
-        Run(0.02f);
     }
 
     protected static void Leave(Component who)

@@ -244,7 +244,7 @@ public class OverworldTests : Scene
         flag.transform.position = new Vector3(60, 1, -3);
         var trigger = flag.AddComponent<LevelSpawnTrigger>();
         Tween(trigger.itemToWiggle = Obj("wiggle"), "spin");
-        trigger.confetti = Engine.Prefab(Obj("confetti", active: false));
+        trigger.confetti = Prefab("confetti");
         trigger.confettiLoc = Obj("confettiLoc");
         trigger.confettiLoc.transform.position = new Vector3(60, 5, 0);
         flag.SetActive(true);
@@ -285,7 +285,7 @@ public class OverworldTests : Scene
     {
         var o = Trigger("tutorial", 10, active: false);
         var tutorial = o.AddComponent<OWtutorialControl>();
-        tutorial.helperPrefab = Engine.Prefab(Obj("helper", active: false, tag: "tutorialOW"));
+        tutorial.helperPrefab = Prefab("helper", o => o.tag = "tutorialOW");
         tutorial.helperLoc = Obj("helperLoc");
         tutorial.helperLoc.transform.position = new Vector3(10, 4, 0);
         tutorial.pushSound = o.AddComponent<AudioSource>();

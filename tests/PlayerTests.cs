@@ -5,13 +5,6 @@ using Xunit;
 
 public class PlayerTests : Scene
 {
-    static GameObject Prefab(string name, bool body = false)
-    {
-        var o = Obj(name, active: false);
-        if (body) o.AddComponent<Rigidbody>();
-        return Engine.Prefab(o);
-    }
-
     // A pickup or trigger where the player can walk into it, on the floor at x.
     static T Place<T>(float x, Action<T> set = null) where T : MonoBehaviour
     {
@@ -28,14 +21,6 @@ public class PlayerTests : Scene
         t.thePoof = t.soulPoof = Prefab("poof");
         set(t);
     });
-
-    // The trigger has started, as a scene's have, when the player comes in.
-    static void Enter(PlatformController p, Component o)
-    {
-        Run(0.02f);
-        p.transform.position = o.transform.position;
-        Run(0.02f);
-    }
 
     static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
 
@@ -301,7 +286,7 @@ public class PlayerTests : Scene
     public void Shooting()
     {
         var p = Player();
-        var shot = Prefab("bullet", true).GetComponent<Rigidbody>();
+        var shot = Prefab("bullet", o => o.AddComponent<Rigidbody>()).GetComponent<Rigidbody>();
         projectileTurret Turret(GameObject form)
         {
             var t = Obj("turret", form).AddComponent<projectileTurret>();
@@ -323,14 +308,14 @@ public class PlayerTests : Scene
         gun.SendMessage("Action");
         Assert.Equal(3, gun.shootSound.playCount);
         var cannon = Obj("cannon").AddComponent<bossCannon>();
-        cannon.projectile = Prefab("cannonball", true).GetComponent<Rigidbody>();
+        cannon.projectile = Prefab("cannonball", o => o.AddComponent<Rigidbody>()).GetComponent<Rigidbody>();
         cannon.poof = Prefab("poof");
         cannon.transform.rotation = Quaternion.Euler(0, 180, 0);
         cannon.shoot();
         Assert.Equal(new Vector3(-0.5f, 0, 0), GameObject.Find("cannonball(Clone)").GetComponent<Rigidbody>().velocity);
         Assert.NotNull(GameObject.Find("poof(Clone)"));
         var boom = Obj("boomSound").AddComponent<AudioSource>();
-        var spawner = Place<baddieSpawner>(10, s => s.projectile = Prefab("baddie", true).GetComponent<Rigidbody>());
+        var spawner = Place<baddieSpawner>(10, s => s.projectile = Prefab("baddie", o => o.AddComponent<Rigidbody>()).GetComponent<Rigidbody>());
         Enter(p, spawner);
         Assert.Equal(1, boom.playCount);
         Assert.Equal(new Vector3(5, 0, 0), GameObject.Find("baddie(Clone)").GetComponent<Rigidbody>().velocity);

@@ -47,6 +47,22 @@ public abstract class Scene : IDisposable
         return e;
     }
 
+    /// <summary>An inactive template for Instantiate, built by build before it is stored.</summary>
+    protected static GameObject Prefab(string name, Action<GameObject> build = null)
+    {
+        var o = Obj(name, active: false);
+        build?.Invoke(o);
+        return Engine.Prefab(o);
+    }
+
+    /// <summary>The trigger has started, as a scene's have, when who comes in.</summary>
+    protected static void Enter(Component who, Component where)
+    {
+        Run(0.02f);
+        who.transform.position = where.transform.position;
+        Run(0.02f);
+    }
+
     protected static int Played(GameObject o, string name) => iTweenEvent.GetEvent(o, name).playCount;
 
     /// <summary>Runs frames of 1/50 s for the given time.</summary>
